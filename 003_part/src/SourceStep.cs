@@ -1,0 +1,112 @@
+using System;
+using System.Resources;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Drawing;
+using Elrora.Windows.Forms.Wizard;
+public class SourceStep : StandardStep {
+internal System.Windows.Forms.TabControl StepTabs;
+internal Elrora.Windows.Forms.XPTabPage SourceTab;
+internal System.Windows.Forms.TextBox SourceBox;
+internal Elrora.Windows.Forms.XPTabPage ReferenceTab;
+internal System.Windows.Forms.TextBox ReferenceBox;
+internal System.Windows.Forms.Label HeaderLabel;
+internal System.Windows.Forms.Panel SourceMargin;
+internal System.Windows.Forms.Panel ReferenceMargin;
+internal System.Windows.Forms.OpenFileDialog OpenDialog;
+internal System.ComponentModel.IContainer components = null;
+	public SourceStep() { InitializeComponent(); }
+	protected override void Dispose(bool disposing) { if (disposing && components!=null) components.Dispose(); base.Dispose (disposing);
+}
+	internal void InitializeComponent() { this.OpenDialog = new System.Windows.Forms.OpenFileDialog();
+this.StepTabs = new System.Windows.Forms.TabControl();
+this.SourceTab = new Elrora.Windows.Forms.XPTabPage();
+this.SourceBox = new System.Windows.Forms.TextBox();
+this.SourceMargin = new System.Windows.Forms.Panel();
+this.ReferenceTab = new Elrora.Windows.Forms.XPTabPage();
+this.ReferenceBox = new System.Windows.Forms.TextBox();
+this.ReferenceMargin = new System.Windows.Forms.Panel();
+this.HeaderLabel = new System.Windows.Forms.Label();
+this.StepTabs.SuspendLayout();
+this.SourceTab.SuspendLayout();
+this.ReferenceTab.SuspendLayout();
+this.SuspendLayout();
+this.OpenDialog.DefaultExt = StringDecryptor.Decrypt("9)*(50");
+this.OpenDialog.Filter = "All Files|*.*";
+this.OpenDialog.Title = "Select a license file";
+this.StepTabs.Controls.AddRange(new System.Windows.Forms.Control[] {this.SourceTab,
+this.ReferenceTab});
+this.StepTabs.Dock = System.Windows.Forms.DockStyle.Fill;
+this.StepTabs.Location = new System.Drawing.Point(0, 64);
+this.StepTabs.Name = "tabControl1";
+this.StepTabs.Padding = new System.Drawing.Point(0, 0);
+this.StepTabs.SelectedIndex = 0;
+this.StepTabs.Size = new System.Drawing.Size(546, 288);
+this.StepTabs.TabIndex = 2;
+this.SourceTab.BackColor = System.Drawing.Color.White;
+this.SourceTab.Controls.AddRange(new System.Windows.Forms.Control[] {this.SourceBox,
+this.SourceMargin});
+this.SourceTab.Location = new System.Drawing.Point(4, 22);
+this.SourceTab.Name = StringDecryptor.Decrypt(".;8\n;=?k");
+this.SourceTab.Size = new System.Drawing.Size(538, 262);
+this.SourceTab.TabIndex = 0;
+this.SourceTab.Text = "LICENSE";
+this.SourceBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
+this.SourceBox.Dock = System.Windows.Forms.DockStyle.Fill;
+this.SourceBox.Font = new System.Drawing.Font(StringDecryptor.Decrypt("\u00195/(3?(z\u0014?-"), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+this.SourceBox.Location = new System.Drawing.Point(24, 0);
+this.SourceBox.Multiline = true;
+this.SourceBox.Name = StringDecryptor.Decrypt(".?\".\u00185\"k");
+this.SourceBox.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+this.SourceBox.Size = new System.Drawing.Size(514, 262);
+this.SourceBox.TabIndex = 0;
+this.SourceBox.Text = "";
+this.SourceBox.WordWrap = false;
+this.SourceMargin.BackColor = System.Drawing.SystemColors.ActiveBorder;
+this.SourceMargin.Dock = System.Windows.Forms.DockStyle.Left;
+this.SourceMargin.Name = StringDecryptor.Decrypt("*;4?6k");
+this.SourceMargin.Size = new System.Drawing.Size(24, 262);
+this.SourceMargin.TabIndex = 1;
+this.ReferenceTab.BackColor = System.Drawing.Color.White;
+this.ReferenceTab.Controls.AddRange(new System.Windows.Forms.Control[] {this.ReferenceBox,
+this.ReferenceMargin});
+this.ReferenceTab.Location = new System.Drawing.Point(4, 22);
+this.ReferenceTab.Name = StringDecryptor.Decrypt(".;8\n;=?h");
+this.ReferenceTab.Size = new System.Drawing.Size(538, 262);
+this.ReferenceTab.TabIndex = 1;
+this.ReferenceTab.Text = StringDecryptor.Decrypt("\u0019y");
+this.ReferenceTab.Visible = false;
+this.ReferenceBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
+this.ReferenceBox.Dock = System.Windows.Forms.DockStyle.Fill;
+this.ReferenceBox.Font = new System.Drawing.Font(StringDecryptor.Decrypt("\u00195/(3?(z\u0014?-"), 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+this.ReferenceBox.Location = new System.Drawing.Point(24, 0);
+this.ReferenceBox.Multiline = true;
+this.ReferenceBox.Name = StringDecryptor.Decrypt(".?\".\u00185\"h");
+this.ReferenceBox.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+this.ReferenceBox.Size = new System.Drawing.Size(514, 262);
+this.ReferenceBox.TabIndex = 1;
+this.ReferenceBox.Text = "";
+this.ReferenceBox.WordWrap = false;
+this.ReferenceMargin.BackColor = System.Drawing.SystemColors.ControlDark;
+this.ReferenceMargin.Dock = System.Windows.Forms.DockStyle.Left;
+this.ReferenceMargin.Name = StringDecryptor.Decrypt("*;4?6h");
+this.ReferenceMargin.Size = new System.Drawing.Size(24, 262);
+this.ReferenceMargin.TabIndex = 2;
+this.HeaderLabel.Dock = System.Windows.Forms.DockStyle.Top;
+this.HeaderLabel.Name = StringDecryptor.Decrypt("45.?");
+this.HeaderLabel.Size = new System.Drawing.Size(546, 64);
+this.HeaderLabel.TabIndex = 3;
+this.HeaderLabel.Text = "";
+this.Controls.AddRange(new System.Windows.Forms.Control[] {this.StepTabs,
+this.HeaderLabel});
+this.Name = StringDecryptor.Decrypt("\u001B>>\u00195>?\t.?*");
+this.SubTitle = "";
+this.Title = "";
+this.StepTabs.ResumeLayout(false);
+this.SourceTab.ResumeLayout(false);
+this.ReferenceTab.ResumeLayout(false);
+this.ResumeLayout(false);
+}
+	protected override void OnShowStep(EventArgs e) { base.OnShowStep(e); Wizard.BackEnabled = false; }
+} // class SourceStep
