@@ -1,6 +1,8 @@
-// Stand-in for the help viewer (Document Explorer, dexplore.exe) that ShowHelp starts.
-// These machines have no help viewer: this one prints the arguments it was given and exits 0.
+// Stand-in for the programs that the product starts and these machines lack: the help viewer
+// (Document Explorer, dexplore.exe) that ShowHelp starts, and Internet Explorer (iexplore.exe) that the
+// License Manager's Help > Contents starts. It prints its own name and what it was asked to open, and exits 0.
 using System;
+using System.IO;
 
 namespace HelpViewer
 {
@@ -8,7 +10,7 @@ namespace HelpViewer
 	{
 		static int Main(string[] args)
 		{
-			Console.WriteLine("dexplore: " + string.Join(" ", args));
+			Console.WriteLine(Path.GetFileNameWithoutExtension(typeof(Program).Assembly.Location) + ": " + string.Join(" ", args));
 			return 0;
 		}
 	}
