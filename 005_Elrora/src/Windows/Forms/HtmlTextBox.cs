@@ -8,6 +8,7 @@ using System.Drawing.Design;
 using System.Drawing.Text;
 
 using mshtml;
+using AxSHDocVw;
 
 using Win32;
 

@@ -1,0 +1,7 @@
+// Stands for mshtml.IHTMLEventObj, the event passed to edit designers (Internet Explorer).
+namespace mshtml
+{
+	public interface IHTMLEventObj
+	{
+	}
+}
