@@ -97,7 +97,7 @@ namespace Elrora.Windows.Forms
 				throw new ArgumentOutOfRangeException("count");
 
 			// initialize the bitmap to return
-			Bitmap bitmap = new Bitmap(this[0].Width * this.Count, this[0].Height, PixelFormat.Format32bppArgb);
+			Bitmap bitmap = new Bitmap(this[0].Width * count, this[0].Height, PixelFormat.Format32bppArgb);
 			// X offset of the next tile in the output strip.
 			int dst = 0;
 

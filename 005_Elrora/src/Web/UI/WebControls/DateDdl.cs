@@ -46,9 +46,11 @@ namespace Elrora.Web.UI.WebControls
 				}
 				else
 				{
-					Month = value.Month;
+					// Month goes last: its setter rebuilds the day list from Date, which must
+					// already hold the new year and day.
 					Year = value.Year;
 					Day = value.Day;
+					Month = value.Month;
 				}
 			}
 		}
