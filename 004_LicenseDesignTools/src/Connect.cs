@@ -3,6 +3,7 @@ using System.Diagnostics;
 using Extensibility;
 using EnvDTE;
 using System.Runtime.InteropServices;
+using Process = System.Diagnostics.Process;
 using Microsoft.Office.Core;
 using System.Windows.Forms;
 using System.CodeDom;
@@ -87,11 +88,11 @@ namespace LicenseDesignTools
 					// numbers 104 to 106 select the button bitmaps.
 					newCommand = commands.AddNamedCommand(this.addInInstance, "LicenseManager", "License Manager", "Launch the License Manager.", false, 104,  ref contextGUIDS, ( int )vsCommandStatus.vsCommandStatusSupported + ( int )vsCommandStatus.vsCommandStatusEnabled);
 					
-					newControl = newCommand.AddControl((object)toolbar, 1);
+					newControl = (CommandBarControl)newCommand.AddControl((object)toolbar, 1);
 					newCommand.AddControl((object)menu, 1);
 					// Style is set through late binding so the toolbar button shows only its icon.
 					// The menu control keeps its default style.
-					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
+					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
 				}
 				catch( Exception exc )
 				{
@@ -103,9 +104,9 @@ namespace LicenseDesignTools
 				{
 					newCommand = commands.AddNamedCommand(this.addInInstance, "CreateKeys", "Create Keys", "Creates keys for the selected assembly.", false, 105,  ref contextGUIDS, ( int )vsCommandStatus.vsCommandStatusSupported + ( int )vsCommandStatus.vsCommandStatusEnabled);
 					
-					newControl = newCommand.AddControl((object)toolbar, 1);
+					newControl = (CommandBarControl)newCommand.AddControl((object)toolbar, 1);
 					newCommand.AddControl((object)menu, 1);
-					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
+					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
 				}
 				catch( Exception exc )
 				{
@@ -117,9 +118,9 @@ namespace LicenseDesignTools
 				{
 					newCommand = commands.AddNamedCommand(this.addInInstance, "ProtectClass", "Protect Class", "Adds license management to the selected class.", false, 106,  ref contextGUIDS, ( int )vsCommandStatus.vsCommandStatusSupported + ( int )vsCommandStatus.vsCommandStatusEnabled);
 					
-					newControl = newCommand.AddControl((object)toolbar, 1);
+					newControl = (CommandBarControl)newCommand.AddControl((object)toolbar, 1);
 					newCommand.AddControl((object)menu, 1);
-					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
+					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
 				}
 				catch( Exception exc )
 				{
@@ -328,6 +329,7 @@ namespace LicenseDesignTools
 				else if ( commandName == "LicenseDesignTools.Connect.ProtectClass" )
 				{
 					this.ProtectClass();
+					handled = true;
 					return;
 				}
 			}
