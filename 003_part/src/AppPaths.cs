@@ -323,6 +323,41 @@ public class AppPaths
       RecentItems = CachedRecentItems;
    }
 
+   public static bool ShowSplashScreen()
+   {
+      return ConfigSettings.GetSetting("ShowSplashScreen", true, StringDecryptor.Decrypt(""));
+   }
+
+   public static string ToolbarLayout()
+   {
+      return ConfigSettings.GetSetting("ToolbarLayout", (string)null, StringDecryptor.Decrypt(""));
+   }
+
+   public static void ToolbarLayout(string layout)
+   {
+      Config.SetValue("ToolbarLayout", layout);
+   }
+
+   public static string DockLayout()
+   {
+      return ConfigSettings.GetSetting("DockLayout", (string)null, StringDecryptor.Decrypt(""));
+   }
+
+   public static void DockLayout(string layout)
+   {
+      Config.SetValue("DockLayout", layout);
+   }
+
+   public static string SavedKeys()
+   {
+      return ConfigSettings.GetSetting("SavedKeys", (string)null, StringDecryptor.Decrypt(""));
+   }
+
+   public static void SavedKeys(string keys)
+   {
+      Config.SetValue("SavedKeys", keys);
+   }
+
    public static void ReadUsageCounts(ExtendedLicense license, out int firstCount, out int secondCount)
    {
       firstCount = -1;

@@ -193,7 +193,7 @@ public class BrowserForm : System.Windows.Forms.Form {
 
 	public string Url {
 		get {
-			return this.Browser.LocationUrl;
+			return this.Browser.LocationUrl();
 		}
 		set {
 			this.Navigate(value);

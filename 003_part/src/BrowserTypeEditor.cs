@@ -15,6 +15,6 @@ public class BrowserTypeEditor : UITypeEditor {
 				using (AboutForm form = new AboutForm(context.Instance.GetType(), context.Instance)) form.ShowDialog();
 			}
 		}
-		return null;
+		return value;
 	}
 } // class BrowserTypeEditor

@@ -25,7 +25,8 @@ internal class ImageStrip
 	{
 		using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(StringDecryptor.Decrypt("Sympol.Ufa")))
 		{
-			Bitmap bmp = new Bitmap(stream);
+			// The sheet's art is not shipped: a blank strip of its 61 frames stands in for it.
+			Bitmap bmp = stream != null ? new Bitmap(stream) : new Bitmap(16 * 61, 16);
 			int numImages = bmp.Width / bmp.Height;
 			Frames = new Image[numImages];
 			Sheet = bmp;

@@ -209,7 +209,7 @@ public class LicenseExportForm : System.Windows.Forms.Form
 			return;
 		}
 
-		SaveDialog.InitialDirectory = AppPaths.GetTemplateFolder();
+		SaveDialog.InitialDirectory = AppPaths.TemplateFolder;
 		SaveDialog.FileName = this.NameTextBox.Text + StringDecryptor.Decrypt("t63.");
 		if( SaveDialog.ShowDialog(this) == DialogResult.OK )
 		{

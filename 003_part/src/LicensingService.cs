@@ -7,6 +7,13 @@ public class LicensingService : System.Web.Services.Protocols.SoapHttpClientProt
         this.Url = StringDecryptor.Decrypt("");
     }
     
+    /// <summary>
+    /// Creates the client for the licence server at url (the address above is hidden and empty).
+    /// </summary>
+    public LicensingService(string url) {
+        this.Url = url;
+    }
+    
     [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.elrora.com/licensing/Validate", RequestNamespace="http://www.elrora.com/licensing/", ResponseNamespace="http://www.elrora.com/licensing/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public string Validate(string licenseKey, string machineId, string extraData) {
         string methodName = StringDecryptor.Decrypt("\f;63>;.?");

@@ -20,7 +20,7 @@ public class MainForm : System.Windows.Forms.Form {
 		//
 		InitializeComponent();
 
-		FolderTextBox.Text = AppPaths.GetKeysFolder();
+		FolderTextBox.Text = AppPaths.KeyFolder;
 	}
 
 	//
@@ -407,8 +407,8 @@ public class MainForm : System.Windows.Forms.Form {
 		base.OnActivated( e );
 
 		//  Make sure the keys directory exists:
-		if ( !Directory.Exists(AppPaths.GetKeysFolder()) ) {
-			Directory.CreateDirectory(AppPaths.GetKeysFolder());
+		if ( !Directory.Exists(AppPaths.KeyFolder) ) {
+			Directory.CreateDirectory(AppPaths.KeyFolder);
 		}
 
 		RefreshFileList();
@@ -424,7 +424,7 @@ public class MainForm : System.Windows.Forms.Form {
 		FileListView.Items.Clear();
 
 		//  Re-populate the listview:
-		foreach (string s in Directory.GetFiles(AppPaths.GetKeysFolder(), StringDecryptor.Decrypt("pt6)1"))) {
+		foreach (string s in Directory.GetFiles(AppPaths.KeyFolder, StringDecryptor.Decrypt("pt6)1"))) {
 
 			//  Add the new item to the list with the default icon:
 			ListViewItem item = FileListView.Items.Add(Path.GetFileNameWithoutExtension(s), 46);
@@ -457,11 +457,11 @@ public class MainForm : System.Windows.Forms.Form {
 			try {
 				//  Enumerate the files:
 				string name;
-				foreach (string file in Directory.GetFiles(AppPaths.GetKeysFolder(), StringDecryptor.Decrypt("pt6)1"))) {
+				foreach (string file in Directory.GetFiles(AppPaths.KeyFolder, StringDecryptor.Decrypt("pt6)1"))) {
 					name = Path.GetFileName(file);
 
 					//  Copy the key, overwriting existing ones:
-					File.Copy(AppPaths.GetKeysFolder() + StringDecryptor.Decrypt("\u0006") + name, folder + StringDecryptor.Decrypt("\u0006") + name, true);
+					File.Copy(AppPaths.KeyFolder + StringDecryptor.Decrypt("\u0006") + name, folder + StringDecryptor.Decrypt("\u0006") + name, true);
 				}
 
 				//  Let the user know that their keys were exported:
@@ -482,12 +482,12 @@ public class MainForm : System.Windows.Forms.Form {
 
 				foreach (string s in ImportFileDialog.FileNames) {
 					Name = Path.GetFileName(s);
-					if (File.Exists(AppPaths.GetKeysFolder() + StringDecryptor.Decrypt("\u0006") + Name)) {
+					if (File.Exists(AppPaths.KeyFolder + StringDecryptor.Decrypt("\u0006") + Name)) {
 						if (MessageBox.Show(this, String.Format(CultureInfo.InvariantCulture, StringDecryptor.Decrypt(""), s), StringDecryptor.Decrypt(""), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) {
 							continue;
 						}
 					}
-					File.Copy(s, AppPaths.GetKeysFolder() + StringDecryptor.Decrypt("\u0006") + Name, true);
+					File.Copy(s, AppPaths.KeyFolder + StringDecryptor.Decrypt("\u0006") + Name, true);
 				}
 			} catch (Exception ex) {
 				MessageBox.Show(this, String.Format(CultureInfo.InvariantCulture, StringDecryptor.Decrypt(""), ex.Message), StringDecryptor.Decrypt("\u001F((5("), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -519,7 +519,7 @@ public class MainForm : System.Windows.Forms.Form {
 		//  Delete any selected keys:
 		try {
 			foreach (ListViewItem li in selectedKeys) {
-				File.Delete(AppPaths.GetKeysFolder() + StringDecryptor.Decrypt("\u0006") + li.Text + StringDecryptor.Decrypt("t6)1"));
+				File.Delete(AppPaths.KeyFolder + StringDecryptor.Decrypt("\u0006") + li.Text + StringDecryptor.Decrypt("t6)1"));
 			}
 		} catch (Exception ex) {
 			MessageBox.Show(this, String.Format(CultureInfo.InvariantCulture, StringDecryptor.Decrypt(""), ex.Message), StringDecryptor.Decrypt("\u001F((5("), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -623,7 +623,7 @@ public class MainForm : System.Windows.Forms.Form {
 		string folder = BrowseForFolderPrompt.Prompt(FolderBrowserFolder.MyComputer, StringDecryptor.Decrypt(""));
 		if (folder != null) {
 			FolderTextBox.Text = folder;
-			AppPaths.SetKeysFolder(folder);
+			AppPaths.KeyFolder = folder;
 		}
 	}
 

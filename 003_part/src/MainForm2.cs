@@ -45,7 +45,7 @@ public partial class MainForm2 : Form {
       // --Validate licensing for registered version.
       LicenseSigningKey signingKey = new LicenseSigningKey();
       ExtendedLicense license = System.ComponentModel.LicenseManager.Validate(typeof(LicenseSigningKey), signingKey) as ExtendedLicense;
-      if (license.IsTrial && AppPaths.ShowTrialWarning()) {
+      if (license.IsTrial && AppPaths.ShowReminders) {
         MessageBox.Show(null,
           StringDecryptor.Decrypt("\u000E23)z3)z;z.(3;6z,?()354z5<z\u0002\u0012\u001F\u0015&\u001639?4)34=z-2392z2;)z;z<?-z6373.;.354)tz\r2?4z#5/z*/(92;)?z.2?z</66z,?()354z.2?)?z6373.;.354)z-366z45z654=?(z8?z34z?<<?9.tWPWPpz\u001B66z639?4)?)z9(?;.?>z-366z;/.57;.39;66#z?\"*3(?ziz>;#)z<(57z.2?z>;#z.2?#z-?(?z)3=4?>tWPpz\u001B66z1?#)z=?4?(;.?>z8#z.2?z\u001639?4)?z\u0017;4;=?(z;(?z*/86396#z;,;36;86?tz\u00035/z-366z4??>z.5z(?=?4?(;.?z#5/(z1?#)z-2?4z#5/z*/(92;)?z.2?z</66z,?()354tWPpz\u000E(3;6z?\"*3(?)zijz>;#)z;<.?(z#5/z34).;66z3.t"),
           "License Manager Warnings", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -66,7 +66,7 @@ public partial class MainForm2 : Form {
       return;
     }
 
-    AppPaths.ShowTrialWarning(false);
+    AppPaths.ShowReminders = false;
 
     Application.Run(new MainForm2());
   }
@@ -150,7 +150,7 @@ public partial class MainForm2 : Form {
     int comma = args.Name.IndexOf(',');
     string name = comma == -1 ? args.Name : args.Name.Substring(0, comma);
 
-    foreach (string path in AppPaths.AssemblyPaths()) {
+    foreach (string path in AppPaths.AssemblyList) {
       if (string.Compare(name, Path.GetFileNameWithoutExtension(path), true, CultureInfo.InvariantCulture) == 0) {
         return Assembly.LoadFrom(path);
       }
@@ -194,6 +194,10 @@ public partial class MainForm2 : Form {
       switch (args[i][0]) {
         case '-':
         case '/':
+          // --On Linux a file path starts with '/' too: open it rather than take it for a switch.
+          if (File.Exists(args[i])) {
+            break;
+          }
           if (args[i].Substring(1) == StringDecryptor.Decrypt("9(?;.?1?#)") && i + 1 < args.Length) {
             this.ShowFindDialog(args[i + 1]);
             i++;
@@ -236,7 +240,7 @@ public partial class MainForm2 : Form {
     RefreshRecentFilesList();
     ComObjectHost.NavigateToUrl(StringDecryptor.Decrypt(""));
 
-    if (AppPaths.CheckForUpdates()) {
+    if (AppPaths.AutoUpdate) {
       UpdateForm.ShowUpdateDialog(typeof(ExtendedLicense).Assembly);
     }
   }
@@ -411,7 +415,7 @@ public partial class MainForm2 : Form {
   }
 
   public void AddRecentFile(string fileName) {
-    AppPaths.AddRecentFile(fileName);
+    AppPaths.AddRecent(fileName);
     RefreshRecentFilesList();
   }
 
@@ -420,13 +424,13 @@ public partial class MainForm2 : Form {
 
     recentFiles.ListToolItems.Clear();
 
-    foreach (string item in AppPaths.RecentFiles()) {
+    foreach (string item in AppPaths.RecentItems) {
       recentFiles.ListToolItems.Add(null, item);
     }
   }
 
   public void RemoveRecentFile(string fileName) {
-    AppPaths.RemoveRecentFile(fileName);
+    AppPaths.RemoveRecent(fileName);
     RefreshRecentFilesList();
   }
 

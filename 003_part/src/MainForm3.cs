@@ -561,43 +561,43 @@ public class MainForm3 : System.Windows.Forms.Form
 		FirstLinkIcon.Image = ImageStrip.Frame40();
 		SecondLinkIcon.Image = ImageStrip.Frame40();
 		
-		FirstPathBox.Text = AppPaths.GetFirstPath();
-		SecondPathBox.Text = AppPaths.GetSecondPath();
-		ThirdPathBox.Text = AppPaths.GetThirdPath();
-		FourthPathBox.Text = AppPaths.GetFourthPath();
+		FirstPathBox.Text = AppPaths.KeyFolder;
+		SecondPathBox.Text = AppPaths.TemplateFolder;
+		ThirdPathBox.Text = AppPaths.DataFolder;
+		FourthPathBox.Text = AppPaths.ReportFolder;
 
-		OptionTwoCheck.Checked = AppPaths.GetOptionTwo();
-		OptionThreeCheck.Checked = AppPaths.GetOptionThree();
-		OptionOneCheck.Checked = AppPaths.GetOptionOne();
+		OptionTwoCheck.Checked = AppPaths.AllowTrial;
+		OptionThreeCheck.Checked = AppPaths.ShowReminders;
+		OptionOneCheck.Checked = AppPaths.AllowOffline;
 
 		IconList.Images.AddStrip(ImageStrip.GetSheet());
-		foreach(string library in AppPaths.GetLibraries())
+		foreach(string library in AppPaths.AssemblyList)
 			this.AddLibrary(library);
 	}
 
 	internal void OkButtonClick(object sender, EventArgs e)
 	{
-		if(String.Compare(FirstPathBox.Text, AppPaths.GetFirstPath(), true, System.Globalization.CultureInfo.InvariantCulture) != 0)
-			AppPaths.SetFirstPath(FirstPathBox.Text);
+		if(String.Compare(FirstPathBox.Text, AppPaths.KeyFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+			AppPaths.KeyFolder = FirstPathBox.Text;
 
-		if(String.Compare(SecondPathBox.Text, AppPaths.GetSecondPath(), true, System.Globalization.CultureInfo.InvariantCulture) != 0)
-			AppPaths.SetSecondPath(SecondPathBox.Text);
+		if(String.Compare(SecondPathBox.Text, AppPaths.TemplateFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+			AppPaths.TemplateFolder = SecondPathBox.Text;
 
-		if(String.Compare(ThirdPathBox.Text, AppPaths.GetThirdPath(), true, System.Globalization.CultureInfo.InvariantCulture) != 0)
-			AppPaths.SetThirdPath(ThirdPathBox.Text);
+		if(String.Compare(ThirdPathBox.Text, AppPaths.DataFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+			AppPaths.DataFolder = ThirdPathBox.Text;
 
-		if(String.Compare(FourthPathBox.Text, AppPaths.GetFourthPath(), true, System.Globalization.CultureInfo.InvariantCulture) != 0)
-			AppPaths.SetFourthPath(FourthPathBox.Text);
+		if(String.Compare(FourthPathBox.Text, AppPaths.ReportFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+			AppPaths.ReportFolder = FourthPathBox.Text;
 
 
-		if(AppPaths.GetOptionThree() != OptionThreeCheck.Checked)
-			AppPaths.SetOptionThree(OptionThreeCheck.Checked);
+		if(AppPaths.ShowReminders != OptionThreeCheck.Checked)
+			AppPaths.ShowReminders = OptionThreeCheck.Checked;
 
-		if(AppPaths.GetOptionTwo() != OptionTwoCheck.Checked)
-			AppPaths.SetOptionTwo(OptionTwoCheck.Checked);
+		if(AppPaths.AllowTrial != OptionTwoCheck.Checked)
+			AppPaths.AllowTrial = OptionTwoCheck.Checked;
 
-		if(AppPaths.GetOptionOne() != OptionOneCheck.Checked)
-			AppPaths.SetOptionOne(OptionOneCheck.Checked);
+		if(AppPaths.AllowOffline != OptionOneCheck.Checked)
+			AppPaths.AllowOffline = OptionOneCheck.Checked;
 
 
 		string[] libraries = new string[FileList.Items.Count];
@@ -607,7 +607,7 @@ public class MainForm3 : System.Windows.Forms.Form
 			libraries[index] = FileList.Items[index].SubItems[1].Text;
 		}
 
-		AppPaths.SetLibraries(libraries);
+		AppPaths.AssemblyList = libraries;
 	}
 
 	internal void ProjectLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
@@ -704,7 +704,7 @@ public class MainForm3 : System.Windows.Forms.Form
 	internal void AddButtonClick(object sender, EventArgs e)
 	{
 		if(OpenDialog.ShowDialog(this) == DialogResult.OK && AddLibrary(OpenDialog.FileName))
-			AppPaths.RegisterLibrary(OpenDialog.FileName);
+			AppPaths.AddAssembly(OpenDialog.FileName);
 	}
 
 	internal void RemoveButtonClick(object sender, EventArgs e)

@@ -30,6 +30,10 @@ internal class ScrollingLabel : Label
 	{
 		if( disposing )
 		{
+			if( scrollTimer != null )
+			{
+				scrollTimer.Dispose();
+			}
 			if( textImage != null )
 			{
 				textImage.Dispose();

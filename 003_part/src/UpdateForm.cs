@@ -575,6 +575,8 @@ internal partial class UpdateForm : System.Windows.Forms.Form
 		f.Closed += new System.EventHandler(DisposeOnClosed);
 		f.NoUpdatesHandler += new System.EventHandler(CloseForm);
 		f.UpdatesAvailableHandler += new System.EventHandler(ShowForm);
+		// --CheckForUpdates runs the check here; the timer's tick would run it again (an error twice).
+		f.pollTimer.Enabled = false;
 
 		f.CheckForUpdates();
 	}
@@ -596,6 +598,25 @@ internal partial class UpdateForm : System.Windows.Forms.Form
 	public static bool ShowUpdateDialog(Assembly updateAssembly)
 	{
 		return ShowUpdateDialog(updateAssembly, true);
+	}
+
+	/// <summary>
+	/// Checks for updates of updateAssembly. The dialog shows the check and offers the download; a
+	/// background check opens it only when updates are available. Returns true when the dialog found updates.
+	/// </summary>
+	public static bool ShowUpdateDialog(Assembly updateAssembly, bool backgroundCheck)
+	{
+		if (backgroundCheck)
+		{
+			EntryAssembly = updateAssembly;
+			RunUpdateCheck();
+			return false;
+		}
+		using (UpdateForm f = new UpdateForm(updateAssembly))
+		{
+			f.ShowDialog();
+			return f.updateCheckResult != null && (bool)f.updateCheckResult;
+		}
 	}
 
 	internal void OnUpdateButtonClick(object sender, System.EventArgs e)

@@ -186,7 +186,7 @@ namespace Tests.Licensing
 			LicenseSigningKey key = new LicenseSigningKey();
 			Type type = EmitLicensedType(key);
 			string file = Path.Combine(_folder, "Widget.xml");
-			Assert.Throws<LicenseException>(() => LicenseManager.Validate(type, null));
+			Assert.Throws<LicenseException>(() => System.ComponentModel.LicenseManager.Validate(type, null));
 
 			ExtendedLicense license = new ExtendedLicense();
 			license.AssemblyName = type.Assembly.GetName().Name;
@@ -195,12 +195,12 @@ namespace Tests.Licensing
 			ExtendedLicensePack pack = new ExtendedLicensePack();
 			pack.Add(license);
 			pack.Save(file);
-			Assert.Throws<LicenseException>(() => LicenseManager.Validate(type, null));
+			Assert.Throws<LicenseException>(() => System.ComponentModel.LicenseManager.Validate(type, null));
 
 			license.GetTrialLimit().Expires = DateTime.Now.AddDays(1);
 			key.Sign(license);
 			pack.Save(file);
-			ExtendedLicense found = (ExtendedLicense)LicenseManager.Validate(type, null);
+			ExtendedLicense found = (ExtendedLicense)System.ComponentModel.LicenseManager.Validate(type, null);
 			Assert.Equal(license.SerialNumber, found.SerialNumber);
 			Assert.True(found.IsTrial);
 		}
@@ -209,7 +209,7 @@ namespace Tests.Licensing
 		public void ValidateOnLicenseSigningKeyThrowsWithNoLicense()
 		{
 			ExtendedLicenseProvider.ResetCacheForType(typeof(LicenseSigningKey));
-			Assert.Throws<LicenseException>(() => LicenseManager.Validate(typeof(LicenseSigningKey), new LicenseSigningKey()));
+			Assert.Throws<LicenseException>(() => System.ComponentModel.LicenseManager.Validate(typeof(LicenseSigningKey), new LicenseSigningKey()));
 		}
 	}
 }
