@@ -194,8 +194,8 @@ public partial class MainForm2 : Form {
       switch (args[i][0]) {
         case '-':
         case '/':
-          // --On Linux a file path starts with '/' too: open it rather than take it for a switch.
-          if (File.Exists(args[i])) {
+          // --On Linux a file path starts with '/' too: open it unless it is the program's own switch.
+          if (args[i][0] == '/' && args[i].Substring(1) != StringDecryptor.Decrypt("9(?;.?1?#)")) {
             break;
           }
           if (args[i].Substring(1) == StringDecryptor.Decrypt("9(?;.?1?#)") && i + 1 < args.Length) {

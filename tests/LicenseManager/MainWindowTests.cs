@@ -113,6 +113,24 @@ namespace Tests.LicenseManager
 		}
 
 		[Fact]
+		public void OnLoadOpensTheFilesOnTheCommandLineAndReportsMissingOnes()
+		{
+			using (Sandbox box = new Sandbox())
+			{
+				string file = SavedPack(box, 11);
+				using (Dialogs dialogs = new Dialogs(Dialogs.Message(DialogResult.OK), Dialogs.Message(DialogResult.OK)))
+				using (MainForm2 main = Sandbox.OpenMainWindow("/no/such/file.lic", file, "no-such-file.lic"))
+				{
+					Assert.Equal(0, dialogs.Left);
+					Assert.StartsWith("Unable to open /no/such/file.lic.", dialogs.Messages[0]);
+					Assert.StartsWith("Unable to open no-such-file.lic.", dialogs.Messages[1]);
+					Assert.Equal(11, main.ActiveChild.GetSelectedLicense().SerialNumber);
+					Assert.Single(main.MdiChildren);
+				}
+			}
+		}
+
+		[Fact]
 		public void OpenDocumentRefusesAFileThatHoldsNoLicences()
 		{
 			using (Sandbox box = new Sandbox())

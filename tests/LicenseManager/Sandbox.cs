@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Tests.LicenseManager
@@ -41,17 +43,31 @@ namespace Tests.LicenseManager
 		/// Creates the main window the way Main would after the licence check, and stops its
 		/// RefreshTimer (the licence check it runs on start), as shared/GUIDE.md says.
 		/// </summary>
-		public static MainForm2 OpenMainWindow()
+		public static MainForm2 OpenMainWindow(params string[] args)
 		{
 			MainForm2 main = new MainForm2();
 			main.RefreshTimer.Stop();
-			// --The test runner's own arguments are taken for licence files by OnLoad: dismiss those errors.
-			using (new Dialogs())
+			// --OnLoad reads the process's command line: it gets args there in place of the test runner's own.
+			string[] runner = Environment.GetCommandLineArgs();
+			SetCommandLine(new[] { runner[0] }.Concat(args).ToArray());
+			try
 			{
 				main.Show();
 				Application.DoEvents();
 			}
+			finally
+			{
+				SetCommandLine(runner);
+			}
 			return main;
 		}
+
+		private static void SetCommandLine(string[] args)
+		{
+			mono_runtime_set_main_args(args.Length, args);
+		}
+
+		[DllImport("__Internal")]
+		private static extern int mono_runtime_set_main_args(int argc, string[] argv);
 	}
 }
