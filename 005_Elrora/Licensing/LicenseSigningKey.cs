@@ -165,14 +165,14 @@ namespace Elrora.Licensing
 			if(root == null || root.Name != "LicenseSigningKey" || root["RSAKeyValue"] == null)
 				throw new XmlException("The file holds no license signing key.");
 			_rsa.FromXmlString(root["RSAKeyValue"].OuterXml);
-			_version = root.HasAttribute("keyVersion") ? new Version(root.GetAttribute("keyVersion")) : new Version(1, 0);
+			_version = root.HasAttribute(StringDecryptor.Decrypt(",?()354")) ? new Version(root.GetAttribute(StringDecryptor.Decrypt(",?()354"))) : new Version(1, 0);
 		}
 
 		void WriteXml(string path, bool includePrivate)
 		{
 			XmlDocument document = new XmlDocument();
 			document.LoadXml("<LicenseSigningKey>" + _rsa.ToXmlString(includePrivate) + "</LicenseSigningKey>");
-			document.DocumentElement.SetAttribute("keyVersion", _version.ToString());
+			document.DocumentElement.SetAttribute(StringDecryptor.Decrypt(",?()354"), _version.ToString());
 			string folder = Path.GetDirectoryName(Path.GetFullPath(path));
 			if(!Directory.Exists(folder))
 				Directory.CreateDirectory(folder);

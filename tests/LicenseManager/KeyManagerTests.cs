@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
 using Elrora.Licensing;
 using Xunit;
 
@@ -26,7 +25,7 @@ namespace Tests.LicenseManager
 			using (MainForm2 main = Sandbox.OpenMainWindow())
 			{
 				SaveKey("Alpha", false);
-				SaveKey("Beta", false);
+				SaveKey("Beta", true);
 				File.WriteAllText(Path.Combine(AppPaths.KeyFolder, "notes.txt"), "not a key");
 				string[] listed = null;
 				using (Dialogs dialogs = new Dialogs(Dialogs.Window<MainForm>(form =>
@@ -34,14 +33,14 @@ namespace Tests.LicenseManager
 					// --The list is filled when the dialog is activated. Xvfb runs no window manager, so
 					// nothing activates windows there: the test does what the window manager would.
 					typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
-					listed = form.FileListView.Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
+					listed = form.FileListView.Items.Cast<ListViewItem>().Select(item => item.Text + " " + item.SubItems[1].Text).ToArray();
 					form.CloseButton.PerformClick();
 				})))
 				{
 					main.ShowSettingsDialog();
 					Assert.Empty(dialogs.Unexpected);
 				}
-				Assert.Equal(new[] { "Alpha", "Beta" }, listed.OrderBy(name => name));
+				Assert.Equal(new[] { "Alpha 2.0", "Beta 1.0" }, listed.OrderBy(name => name));
 			}
 		}
 
@@ -189,6 +188,8 @@ namespace Tests.LicenseManager
 				}
 
 				Assert.Equal(new Version(2, 0), LicenseSigningKey.GetSigningKey("Old").Version);
+				form.RefreshFileList();
+				Assert.Equal(new[] { "2.0", "2.0" }, form.FileListView.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
 				Assert.True(File.Exists(Path.ChangeExtension(old, StringDecryptor.Decrypt("t8;1"))));
 				Assert.False(File.Exists(Path.ChangeExtension(current, StringDecryptor.Decrypt("t8;1"))));
 			}
@@ -253,19 +254,16 @@ namespace Tests.LicenseManager
 			return form;
 		}
 
-		/// <summary>Saves a new key in the key folder; an old one has no version (1.0) and an older date.</summary>
+		/// <summary>Saves a new key in the key folder; an old one has version 1.0 and an older date.</summary>
 		private static string SaveKey(string name, bool old)
 		{
 			string file = Path.Combine(AppPaths.KeyFolder, name + KeyExtension);
-			new LicenseSigningKey().Save(file);
+			LicenseSigningKey key = new LicenseSigningKey();
 			if (old)
-			{
-				XmlDocument document = new XmlDocument();
-				document.Load(file);
-				document.DocumentElement.RemoveAttribute("keyVersion");
-				document.Save(file);
+				key.UpgradeVersion(new Version(1, 0));
+			key.Save(file);
+			if (old)
 				File.SetLastWriteTimeUtc(file, DateTime.UtcNow.AddHours(-1));
-			}
 			return file;
 		}
 
