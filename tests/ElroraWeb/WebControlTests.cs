@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 using System.IO;
+using System.Reflection;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -32,6 +33,8 @@ namespace Tests.ElroraWeb
 			base.FrameworkInitialize();
 			Form1.ID = "Form1";
 			Controls.Add( Form1 );
+			// --What an HtmlForm would do: the page then saves its state.
+			RegisterViewStateHandler();
 			_build( this );
 		}
 
@@ -41,12 +44,23 @@ namespace Tests.ElroraWeb
 
 		protected override NameValueCollection DeterminePostBackMode()
 		{
+			// --Mono's own DeterminePostBackMode is what lets a post back load the page state.
+			typeof( Page ).GetField( "allow_load", BindingFlags.NonPublic | BindingFlags.Instance ).SetValue( this, PostData != null );
 			return PostData;
 		}
 
 		protected override object LoadPageStateFromPersistenceMedium()
 		{
-			return null;
+			return State;
+		}
+
+		/// <summary>The page state: saved by this request, loaded by a post back made with it.</summary>
+		public object State;
+
+		protected override void SavePageStateToPersistenceMedium( object state )
+		{
+			State = state;
+			base.SavePageStateToPersistenceMedium( state );
 		}
 
 		public string Run()
@@ -168,6 +182,60 @@ namespace Tests.ElroraWeb
 			date.Date = DateTime.MinValue;
 			Assert.Equal( 0, date.Month );
 			Assert.False( days.Enabled );
+		}
+
+		[Fact]
+		public void DateDdl_PostBacksKeepAValidDayList()
+		{
+			object state = null;
+			RequestDate( ref state );
+
+			// February 2004 chosen before a day: 29 days.
+			DateDdl date = RequestDate( ref state, "Feb", null, "2004" );
+			Assert.Equal( 30, ((DropDownList)date.Controls[ 1 ]).Items.Count );
+
+			// 31 March 2004, then April: the day is dropped and April has 30 days.
+			RequestDate( ref state, "Mar", null, "2004" );
+			date = RequestDate( ref state, "Mar", "31", "2004" );
+			Assert.Equal( new DateTime( 2004, 3, 31 ), date.Date );
+			date = RequestDate( ref state, "Apr", "31", "2004" );
+			Assert.Equal( 31, ((DropDownList)date.Controls[ 1 ]).Items.Count );
+			Assert.Equal( DateTime.MinValue, date.Date );
+
+			// 29 February 2004, then the year 2005: 28 days, and the day is dropped.
+			RequestDate( ref state, "Feb", null, "2004" );
+			RequestDate( ref state, "Feb", "29", "2004" );
+			date = RequestDate( ref state, "Feb", "29", "2005" );
+			Assert.Equal( 29, ((DropDownList)date.Controls[ 1 ]).Items.Count );
+			Assert.Equal( DateTime.MinValue, date.Date );
+			Assert.Equal( 2005, date.Year );
+		}
+
+		/// <summary>
+		/// Requests a page holding one DateDdl with the page state of the last request; values are
+		/// what the month, day and year lists post (a disabled list, null, posts nothing), none on the
+		/// first request.
+		/// </summary>
+		private static DateDdl RequestDate( ref object state, params string[] values )
+		{
+			DateDdl date = new DateDdl();
+			date.ID = "When";
+			// --The page state does not carry the event validation data: the test's own posts skip that check.
+			TestPage page = new TestPage( p => { p.EnableEventValidation = false; p.Form1.Controls.Add( date ); } );
+			if( values.Length > 0 )
+			{
+				page.PostData = new NameValueCollection();
+				page.PostData[ "__EVENTTARGET" ] = "";
+				for( int i = 0; i < values.Length; ++i )
+				{
+					if( values[ i ] != null )
+						page.PostData[ "ctl0" + i ] = values[ i ];
+				}
+			}
+			page.State = state;
+			page.Run();
+			state = page.State;
+			return date;
 		}
 
 		[Fact]

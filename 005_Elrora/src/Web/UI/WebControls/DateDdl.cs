@@ -216,10 +216,12 @@ namespace Elrora.Web.UI.WebControls
 				_month.Items[ Month ].Selected = true;
 				_day.Enabled = true;
 
-				// The day count uses the year from Date, which falls back to the current year when
-				// Year is -1; the +1 makes the loop bound inclusive, e.g. February 2004 gives 30
-				// and items 1 to 29.
-				int maxDay = DateTime.DaysInMonth( Date.Year, Month ) + 1;
+				// The day count uses the chosen year, or the current year while none is chosen;
+				// the +1 makes the loop bound inclusive, e.g. February 2004 gives 30 and items 1
+				// to 29. A chosen day past the month's end is dropped.
+				int maxDay = DateTime.DaysInMonth( Year > 0 ? Year : DateTime.Now.Year, Month ) + 1;
+				if( Day >= maxDay )
+					Day = 0;
 				for( int i=1; i<maxDay; ++i )
 				{
 					ListItem item = new ListItem( i.ToString() );
@@ -237,8 +239,10 @@ namespace Elrora.Web.UI.WebControls
 
 		private void _year_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// Inverse of the offset in the Year setter: index 1 becomes 1900.
+			// Inverse of the offset in the Year setter: index 1 becomes 1900. The day count
+			// depends on the year too.
 			Year = _year.SelectedIndex + 1899;
+			UpdateDays();
 		}
 	}
 
