@@ -55,11 +55,11 @@ public class LicenseKeyTask : Task
 
       }
 
-      base.BackupFile(String.Format(StringDecryptor.Decrypt(""), directoryName, 
-         assemblyName), false);
+      base.BackupFile(System.IO.Path.Combine(directoryName, 
+         assemblyName + StringDecryptor.Decrypt("t*6)1")), false);
 
-      licenseSigningKey.Export(String.Format(StringDecryptor.Decrypt(""), 
-         directoryName, assemblyName));
+      licenseSigningKey.Export(System.IO.Path.Combine(directoryName, 
+         assemblyName + StringDecryptor.Decrypt("t*6)1")));
 
       base.BackupFile(projectFile, false);
 
@@ -76,7 +76,13 @@ public class LicenseKeyTask : Task
 
       XmlNode filesNode = xmlNode.SelectSingleNode(StringDecryptor.Decrypt("\u001C36?)u\u0013496/>?"));
 
-      XmlNode xmlNode2 = filesNode.SelectSingleNode(String.Format(StringDecryptor.Decrypt(""), assemblyName));
+      XmlNode xmlNode2 = null;
+
+      foreach(XmlElement fileNode in filesNode.SelectNodes(StringDecryptor.Decrypt("\u001C36?")))
+
+         if(fileNode.GetAttribute(StringDecryptor.Decrypt("\u0008?6\n;.2")) == String.Format(StringDecryptor.Decrypt("!j't*6)1"), assemblyName))
+
+            xmlNode2 = fileNode;
 
       if(xmlNode2 == null)
 

@@ -27,7 +27,7 @@ public class LicenseTemplateTask : Task
       licenseTemplate.Name = StringDecryptor.Decrypt("\u001639?4)?z\t?(,?(");
       licenseTemplate.Description = String.Concat(StringDecryptor.Decrypt(""), assemblyName, StringDecryptor.Decrypt(""));
       licenseTemplate.Limits.Add(new LicenseServerLimit(StringDecryptor.Decrypt(""), 5));
-      licenseTemplate.Save(String.Concat(templateFolder, StringDecryptor.Decrypt("")));
+      licenseTemplate.Save(String.Concat(templateFolder, StringDecryptor.Decrypt("\u0006"), licenseTemplate.Name, StringDecryptor.Decrypt("t63.")));
       licenseTemplate = new LicenseTemplate();
       licenseTemplate.Assembly = assemblyName;
       licenseTemplate.Name = StringDecryptor.Decrypt("");
@@ -35,7 +35,7 @@ public class LicenseTemplateTask : Task
       licenseTemplate.Limits.Add(
          new ActivationLimit(StringDecryptor.Decrypt(""), 3, 
             System.DateTime.Now));
-      licenseTemplate.Save(String.Concat(templateFolder, StringDecryptor.Decrypt("")));
+      licenseTemplate.Save(String.Concat(templateFolder, StringDecryptor.Decrypt("\u0006"), licenseTemplate.Name, StringDecryptor.Decrypt("t63.")));
       licenseTemplate = new LicenseTemplate();
       licenseTemplate.Assembly = assemblyName;
       licenseTemplate.Name = StringDecryptor.Decrypt("ijz\u001E;#z\u000E(3;6");
@@ -46,7 +46,7 @@ public class LicenseTemplateTask : Task
          StringDecryptor.Decrypt(""), true, null, System.DateTime.Now, 
          System.DateTime.Now + TimeSpan.FromDays(30), null, null);
       licenseTemplate.Limits.Add(trialLimit);
-      licenseTemplate.Save(String.Concat(templateFolder, StringDecryptor.Decrypt("")));
+      licenseTemplate.Save(String.Concat(templateFolder, StringDecryptor.Decrypt("\u0006"), licenseTemplate.Name, StringDecryptor.Decrypt("t63.")));
 
       return true;
    }

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Elrora.Licensing;
 using Elrora.Licensing.Configuration;
 using Elrora.Windows.Forms.Wizard;
+using Tests.LicenseManager;
 using Xunit;
 
 namespace Tests.SetupWizard
@@ -27,6 +29,7 @@ namespace Tests.SetupWizard
 			"    <Files>\r\n" +
 			"      <Include>\r\n" +
 			"        <File RelPath=\"Class1.cs\" SubType=\"Code\" BuildAction=\"Compile\" />\r\n" +
+			"        <File RelPath=\"Class2.cs\" SubType=\"Code\" BuildAction=\"Compile\" />\r\n" +
 			"      </Include>\r\n" +
 			"    </Files>\r\n" +
 			"  </CSHARP>\r\n" +
@@ -51,17 +54,6 @@ namespace Tests.SetupWizard
 			Directory.Delete(folder, true);
 		}
 
-		private sealed class RunKeyTask : LicenseKeyTask
-		{
-			public bool Run() { return Execute(); }
-			public bool Undo() { return RollBack(); }
-		}
-
-		private sealed class RunTemplateTask : LicenseTemplateTask
-		{
-			public bool Run() { return Execute(); }
-		}
-
 		private sealed class RunConfigTask : ConfigValueTask
 		{
 			public RunConfigTask(ConfigReadWriter config, string setting, string value) : base(config, setting, value) { }
@@ -69,22 +61,86 @@ namespace Tests.SetupWizard
 			public bool Undo() { return RollBack(); }
 		}
 
-		private WizardData ProjectData(bool overwrite)
+		/// <summary>
+		/// Starts the main window with the command line /createkeys (what the add-in's Create Keys
+		/// runs): its OnLoad shows FindForm on the project, and the user clicks Finish there (and
+		/// closes the wizard, should its tasks have been rolled back).
+		/// </summary>
+		private static void CreateKeys(string project)
 		{
-			WizardData data = new WizardData();
-			System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-			document.Load(projectFile);
-			data.SharedData[StringDecryptor.Decrypt("\n(50?9.\u001C36?")] = projectFile;
-			data.SharedData[StringDecryptor.Decrypt("\u001B))?786#\u0014;7?")] = "Demo";
-			data.SharedData[StringDecryptor.Decrypt("\n(50?9.\u00145>?")] = document.DocumentElement.FirstChild;
-			data.SharedData[StringDecryptor.Decrypt("\u0015,?(-(3.?\u0011?#)")] = overwrite;
-			return data;
+			using (Dialogs dialogs = new Dialogs(Dialogs.Window<FindForm>(form =>
+			{
+				((Button)form.Controls.Find("FinishButton", true)[0]).PerformClick();
+				if (form.DialogResult != DialogResult.OK)
+					form.DialogResult = DialogResult.Cancel;
+			})))
+			using (MainForm2 main = Sandbox.OpenMainWindow("/" + StringDecryptor.Decrypt("9(?;.?1?#)"), project))
+			{
+				Assert.Empty(dialogs.Unexpected);
+				Assert.Equal(0, dialogs.Left);
+			}
+		}
+
+		[Fact]
+		public void CreateKeys_MakesTheKeyThePublicKeyTheProjectEntriesAndTheTemplates()
+		{
+			using (Sandbox box = new Sandbox())
+			{
+				CreateKeys(projectFile);
+				CreateKeys(projectFile);
+
+				Assert.NotNull(LicenseSigningKey.GetSigningKey("Demo"));
+				string publicKey = Directory.GetFiles(Path.GetDirectoryName(projectFile), "*.plsk").Single();
+				new LicenseSigningKey().Load(publicKey);
+				// --The project's File and Reference nodes, under the names the key task itself uses.
+				System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+				document.Load(projectFile);
+				System.Xml.XmlNode project = document.DocumentElement.FirstChild;
+				System.Xml.XmlElement[] files = project.SelectSingleNode(StringDecryptor.Decrypt("\u001C36?)u\u0013496/>?")).SelectNodes(StringDecryptor.Decrypt("\u001C36?")).Cast<System.Xml.XmlElement>().ToArray();
+				Assert.Equal(3, files.Length);
+				Assert.Single(files, file => file.GetAttribute(StringDecryptor.Decrypt("\u0008?6\n;.2")) == Path.GetFileName(publicKey));
+				System.Xml.XmlNodeList references = project.SelectSingleNode(StringDecryptor.Decrypt("\u0018/36>u\u0008?<?(?49?)")).SelectNodes(StringDecryptor.Decrypt("\u0008?<?(?49?"));
+				Assert.Contains(references.Cast<System.Xml.XmlElement>(), reference => reference.HasAttribute(StringDecryptor.Decrypt("\u001234.\n;.2")));
+
+				using (MainForm2 main = Sandbox.OpenMainWindow())
+				{
+					for (int i = 0; i < 4; i++)
+					{
+						using (Dialogs dialogs = new Dialogs(Dialogs.Window<LicenseSelectionForm>(form =>
+						{
+							Assert.Equal(4, form.TemplateList.Items.Count);
+							form.TemplateList.SelectedIndex = i;
+							form.OkButton.PerformClick();
+						})))
+						{
+							Assert.NotNull(main.OpenNewDocument());
+							Assert.Empty(dialogs.Unexpected);
+						}
+					}
+					Assert.Equal(4, main.MdiChildren.Length);
+					Assert.All(main.MdiChildren.Cast<LicenseEditorForm>(), document => Assert.Equal("Demo", document.GetSelectedLicense().AssemblyName));
+				}
+			}
+		}
+
+		[Fact]
+		public void CreateKeys_RefusesAProjectFileThatDoesNotExist()
+		{
+			FindForm form = new FindForm();
+			form.SetSearchText(Path.Combine(folder, "Missing.csproj"));
+			using (WizardUser user = new WizardUser(form))
+			{
+				user.Click("FinishButton");
+
+				Assert.StartsWith("We could not read the project file", user.Messages.Single());
+				Assert.True(form.ProjectFileStep.Visible);
+			}
 		}
 
 		/// <summary>
-		/// /createkeys with "overwrite" on an assembly that has a key: the key task stops at the
-		/// .plsk export (its path is an empty hidden string), and the wizard puts the old key and the
-		/// project back as they were.
+		/// /createkeys with "overwrite" on an assembly that has a key, with a template folder that
+		/// cannot be made: the template task stops, and the wizard puts the old key and the project
+		/// back as they were.
 		/// </summary>
 		[Fact]
 		public void CreateKeys_PutsTheKeyAndProjectBackWhenATaskStops()
@@ -92,6 +148,9 @@ namespace Tests.SetupWizard
 			string keyFile = Path.Combine(AppPaths.KeyFolder, "Demo" + StringDecryptor.Decrypt("t6)1"));
 			new LicenseSigningKey().Save(keyFile);
 			byte[] oldKey = File.ReadAllBytes(keyFile);
+			string notAFolder = Path.Combine(folder, "NotAFolder");
+			File.WriteAllText(notAFolder, "a file where the template folder should be");
+			AppPaths.TemplateFolder = notAFolder;
 
 			FindForm form = new FindForm();
 			form.SetSearchText(projectFile);
@@ -108,38 +167,6 @@ namespace Tests.SetupWizard
 			Assert.Equal(oldKey, File.ReadAllBytes(keyFile));
 			Assert.Equal(new[] { projectFile }, Directory.GetFiles(Path.GetDirectoryName(projectFile)));
 			Assert.Equal(Project, File.ReadAllText(projectFile));
-		}
-
-		[Fact]
-		public void LicenseKeyTask_MakesTheKeyAndRollBackRemovesIt()
-		{
-			RunKeyTask task = new RunKeyTask();
-			task.WizardData = ProjectData(false);
-
-			// The key is saved first; the .plsk export after it has an empty hidden path and stops the task.
-			Assert.IsType<ArgumentException>(Record.Exception(() => task.Run()));
-			Assert.NotNull(LicenseSigningKey.GetSigningKey("Demo"));
-
-			Assert.True(task.Undo());
-			Assert.Empty(Directory.GetFiles(AppPaths.KeyFolder));
-			Assert.Equal(Project, File.ReadAllText(projectFile));
-		}
-
-		[Fact]
-		public void LicenseTemplateTask_WritesTheAssemblysTemplate()
-		{
-			RunTemplateTask task = new RunTemplateTask();
-			task.WizardData = ProjectData(false);
-
-			// Only the first template has a file name; the next one's is an empty hidden string.
-			Record.Exception(() => task.Run());
-
-			string[] written = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
-			Assert.Equal(2, written.Length);
-			LicenseTemplate template = LicenseTemplate.Load(Array.Find(written, file => file != projectFile));
-			Assert.Equal("Demo", template.Assembly);
-			Assert.Equal(StringDecryptor.Decrypt("\u0018;)39"), template.Name);
-			Assert.Empty(template.Limits);
 		}
 
 		[Fact]
