@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Elrora.Licensing;
 using Elrora.Licensing.Configuration;
-using Elrora.Windows.Forms.Wizard;
 using Tests.LicenseManager;
 using Xunit;
 
