@@ -25,7 +25,7 @@ namespace ElroraWeb
 
 		protected void ShowButton_Click( object sender, EventArgs e )
 		{
-			string date = When.Year == 0 ? "(no year)" : When.Date.ToString( "yyyy-MM-dd" );
+			string date = When.Date.ToString( "yyyy-MM-dd" );
 			Result.Text = HttpUtility.HtmlEncode( string.Format(
 				"Address: {0} (changed: {1}); Date: {2}; Note: {3}",
 				Address.Address, _addressChanged, date, NoteBox.Text ) );

@@ -188,7 +188,7 @@ namespace Tests.ElroraWeb
 		public void DateDdl_PostBacksKeepAValidDayList()
 		{
 			object state = null;
-			RequestDate( ref state );
+			Assert.Equal( DateTime.MinValue, RequestDate( ref state ).Date );
 
 			// February 2004 chosen before a day: 29 days.
 			DateDdl date = RequestDate( ref state, "Feb", null, "2004" );
@@ -209,6 +209,19 @@ namespace Tests.ElroraWeb
 			Assert.Equal( 29, ((DropDownList)date.Controls[ 1 ]).Items.Count );
 			Assert.Equal( DateTime.MinValue, date.Date );
 			Assert.Equal( 2005, date.Year );
+
+			// 2004 chosen and then "---": no year, so the 10th of March reads in the current year.
+			RequestDate( ref state, "Mar", "10", "2004" );
+			date = RequestDate( ref state, "Mar", "10", "---" );
+			Assert.Equal( 0, date.Year );
+			Assert.Equal( new DateTime( DateTime.Now.Year, 3, 10 ), date.Date );
+
+			// 10 March with no year ever chosen: the current year as well.
+			state = null;
+			RequestDate( ref state );
+			RequestDate( ref state, "Mar", null, "---" );
+			date = RequestDate( ref state, "Mar", "10", "---" );
+			Assert.Equal( new DateTime( DateTime.Now.Year, 3, 10 ), date.Date );
 		}
 
 		/// <summary>

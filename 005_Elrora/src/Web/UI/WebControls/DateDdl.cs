@@ -28,11 +28,11 @@ namespace Elrora.Web.UI.WebControls
 			get
 			{
 				// With no month or day chosen the date reads as DateTime.MinValue; an unset year
-				// (0) is passed straight to the DateTime constructor.
+				// (0) reads as the current year.
 				if( Month == 0 || Day == 0 )
 					return DateTime.MinValue;
 
-				return new DateTime( Year == -1 ? DateTime.Now.Year : Year, Month, Day );
+				return new DateTime( Year == 0 ? DateTime.Now.Year : Year, Month, Day );
 			}
 			set
 			{
@@ -239,9 +239,9 @@ namespace Elrora.Web.UI.WebControls
 
 		private void _year_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// Inverse of the offset in the Year setter: index 1 becomes 1900. The day count
-			// depends on the year too.
-			Year = _year.SelectedIndex + 1899;
+			// Inverse of the Year setter: index 0 ("---") becomes 0 and index 1 becomes 1900.
+			// The day count depends on the year too.
+			Year = _year.SelectedIndex == 0 ? 0 : _year.SelectedIndex + 1899;
 			UpdateDays();
 		}
 	}
