@@ -109,7 +109,13 @@ public class LicenseKeyTask : Task
 
       XmlNode xmlNode3 = xmlNode.SelectSingleNode(StringDecryptor.Decrypt("\u0018/36>u\u0008?<?(?49?)"));
 
-      XmlNode xmlNode4 = xmlNode3.SelectSingleNode("KeyList");
+      XmlNode xmlNode4 = null;
+
+      foreach(XmlElement referenceNode in xmlNode3.SelectNodes(StringDecryptor.Decrypt("\u0008?<?(?49?")))
+
+         if(referenceNode.GetAttribute(StringDecryptor.Decrypt("\u001234.\n;.2")) == new Uri(typeof(ExtendedLicense).Assembly.CodeBase).LocalPath)
+
+            xmlNode4 = referenceNode;
 
       if(xmlNode4 == null)
 

@@ -98,8 +98,10 @@ namespace Tests.SetupWizard
 				System.Xml.XmlElement[] files = project.SelectSingleNode(StringDecryptor.Decrypt("\u001C36?)u\u0013496/>?")).SelectNodes(StringDecryptor.Decrypt("\u001C36?")).Cast<System.Xml.XmlElement>().ToArray();
 				Assert.Equal(3, files.Length);
 				Assert.Single(files, file => file.GetAttribute(StringDecryptor.Decrypt("\u0008?6\n;.2")) == Path.GetFileName(publicKey));
-				System.Xml.XmlNodeList references = project.SelectSingleNode(StringDecryptor.Decrypt("\u0018/36>u\u0008?<?(?49?)")).SelectNodes(StringDecryptor.Decrypt("\u0008?<?(?49?"));
-				Assert.Contains(references.Cast<System.Xml.XmlElement>(), reference => reference.HasAttribute(StringDecryptor.Decrypt("\u001234.\n;.2")));
+				System.Xml.XmlElement[] references = project.SelectSingleNode(StringDecryptor.Decrypt("\u0018/36>u\u0008?<?(?49?)")).SelectNodes(StringDecryptor.Decrypt("\u0008?<?(?49?")).Cast<System.Xml.XmlElement>().ToArray();
+				Assert.Equal(2, references.Length);
+				Assert.Single(references, reference => reference.GetAttribute("Name") == "System");
+				Assert.Single(references, reference => reference.HasAttribute(StringDecryptor.Decrypt("\u001234.\n;.2")));
 
 				using (MainForm2 main = Sandbox.OpenMainWindow())
 				{
