@@ -29,7 +29,8 @@ internal class ImageStrip
 			Bitmap bmp = stream != null ? new Bitmap(stream) : new Bitmap(16 * 61, 16);
 			int numImages = bmp.Width / bmp.Height;
 			Frames = new Image[numImages];
-			Sheet = bmp;
+			// A copy: the stream's bitmap needs the stream, which is closed when this block ends.
+			Sheet = new Bitmap(bmp);
 			Rectangle sourceRect = new Rectangle(0, 0, bmp.Height, bmp.Height);
 			for (int i = 0; i < numImages; i++)
 			{

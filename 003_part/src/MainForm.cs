@@ -432,7 +432,12 @@ public class MainForm : System.Windows.Forms.Form {
 			//  Load the XML file and display the version in the Version column:
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
-			doc.Load(s);
+			try {
+				doc.Load(s);
+			} catch (Exception) {
+				//  A key that can't be read stays listed, without a version:
+				continue;
+			}
 			XmlElement root = doc.DocumentElement;
 
 			if ( root != null && root.Attributes[StringDecryptor.Decrypt(",?()354")] != null ) {

@@ -549,7 +549,7 @@ public partial class MainForm2 : Form {
           ExternalProcess = new Process();
 
           // --Configure and start the process.
-          ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), @"Internet Explorer\iexplore.exe"), StringDecryptor.Decrypt(""));
+          ProcessStartInfo startInfo = new ProcessStartInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), @"Internet Explorer\iexplore.exe"), StringDecryptor.Decrypt(""));
           ExternalProcess.StartInfo = startInfo;
           ExternalProcess.Start();
         }

@@ -75,6 +75,10 @@ public class MainForm3 : System.Windows.Forms.Form
 	/// </summary>
 	protected override void Dispose(bool disposing)
 	{
+		if (disposing && Components != null)
+		{
+			Components.Dispose();
+		}
 		base.Dispose(disposing);
 	}
 

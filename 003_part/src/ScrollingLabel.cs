@@ -167,6 +167,7 @@ internal class ScrollingLabel : Label
 						format );
 				}
 			}
+			format.Dispose();
 		}
 		graphics.DrawImage( this.textImage, 0, -this.scrollOffset );
 	}

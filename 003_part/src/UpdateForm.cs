@@ -355,7 +355,7 @@ internal partial class UpdateForm : System.Windows.Forms.Form
 		}
 		catch
 		{
-			int thisDot = ver.LastIndexOf('.');
+			int thisDot = ver.LastIndexOf('.') + 1;
 			for (;thisDot < ver.Length; thisDot++)
 			{
 				if (ver[thisDot] < '0' || ver[thisDot] > '9')
@@ -363,7 +363,7 @@ internal partial class UpdateForm : System.Windows.Forms.Form
 					break;
 				}
 			}
-			return new Version(ver.Substring(0, thisDot - 1));
+			return new Version(ver.Substring(0, thisDot));
 		}
 	}
 
@@ -495,11 +495,13 @@ internal partial class UpdateForm : System.Windows.Forms.Form
 			else
 				this.SetProgress(StringDecryptor.Decrypt("\u001E54?"), 100);
 		}
-		catch (WebException e)
+		catch (Exception e)
 		{
 			System.Windows.Forms.MessageBox.Show(this, 
 				string.Format(CultureInfo.InvariantCulture, "An error ocurred while downloading the updated version of this application.  The following message was generated:\n{0}\nYou may be able to update this application later.", e.Message),
 				StringDecryptor.Decrypt("\u001F((5("), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+			this.ResetAfterCancel();
+			return;
 		}
 		finally
 		{

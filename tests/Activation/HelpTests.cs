@@ -18,7 +18,7 @@ namespace Tests.Activation
 		[Fact]
 		public void LaunchExternalProcessStartsTheBrowser()
 		{
-			// --Under Mono CommonProgramFiles is empty: the browser's path is relative to the working
+			// --Under Mono ProgramFiles is empty: the browser's path is relative to the working
 			// directory, the repository's root, where stubs/Browser builds it (MONO_IOMAP=all, as .ci/run sets).
 			string saved = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = StandIn.RepoRoot;

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Windows.Forms;
 using Elrora.Licensing;
 using Tests.LicenseManager;
@@ -110,6 +113,18 @@ namespace Tests.Activation
 		}
 
 		[Fact]
+		public void GetCurrentVersionReadsTheNumbersBeforeATextSuffix()
+		{
+			AssemblyBuilder beta = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Beta"), AssemblyBuilderAccess.Run);
+			beta.SetCustomAttribute(new CustomAttributeBuilder(typeof(AssemblyFileVersionAttribute).GetConstructor(new[] { typeof(string) }), new object[] { "1.2.3beta" }));
+			using (UpdateForm form = new UpdateForm(beta))
+			{
+				form.pollTimer.Enabled = false;
+				Assert.Equal(new Version(1, 2, 3), form.GetCurrentVersion());
+			}
+		}
+
+		[Fact]
 		public void DownloadFetchesTheUpdateFileWithProgress()
 		{
 			// --The check can't offer the download (see above): the test sets the address it would have made.
@@ -127,6 +142,22 @@ namespace Tests.Activation
 					Assert.Equal(200 * 1024, new FileInfo(form.downloadedFilePath).Length);
 					Assert.True(progressed > 50);
 					Assert.Equal(StringDecryptor.Decrypt("|\u00134).;66"), form.updateButton.Text);
+
+					// --A failed download (the file held open, then no server) is reported and offered again.
+					TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+					probe.Start();
+					int closed = ((IPEndPoint)probe.LocalEndpoint).Port;
+					probe.Stop();
+					using (Dialogs dialogs = new Dialogs(Dialogs.Message(DialogResult.OK), Dialogs.Message(DialogResult.OK)))
+					{
+						using (new FileStream(form.downloadedFilePath, FileMode.Open, FileAccess.Read, FileShare.None))
+							form.DownloadUpdate();
+						Assert.Equal(StringDecryptor.Decrypt("|\u001E5-465;>"), form.updateButton.Text);
+						using (Proxy(closed))
+							form.DownloadUpdate();
+						Assert.Equal(StringDecryptor.Decrypt("|\u001E5-465;>"), form.updateButton.Text);
+						Assert.Equal(2, dialogs.Messages.FindAll(message => message.StartsWith("An error ocurred while downloading")).Count);
+					}
 				}
 				finally
 				{

@@ -27,20 +27,22 @@ namespace Tests.LicenseManager
 				SaveKey("Alpha", false);
 				SaveKey("Beta", true);
 				File.WriteAllText(Path.Combine(AppPaths.KeyFolder, "notes.txt"), "not a key");
+				// --A key file that is no XML is listed without a version.
+				File.WriteAllText(Path.Combine(AppPaths.KeyFolder, "Broken" + KeyExtension), "not a key");
 				string[] listed = null;
 				using (Dialogs dialogs = new Dialogs(Dialogs.Window<MainForm>(form =>
 				{
 					// --The list is filled when the dialog is activated. Xvfb runs no window manager, so
 					// nothing activates windows there: the test does what the window manager would.
 					typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
-					listed = form.FileListView.Items.Cast<ListViewItem>().Select(item => item.Text + " " + item.SubItems[1].Text).ToArray();
+					listed = form.FileListView.Items.Cast<ListViewItem>().Select(item => string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(sub => sub.Text))).ToArray();
 					form.CloseButton.PerformClick();
 				})))
 				{
 					main.ShowSettingsDialog();
 					Assert.Empty(dialogs.Unexpected);
 				}
-				Assert.Equal(new[] { "Alpha 2.0", "Beta 1.0" }, listed.OrderBy(name => name));
+				Assert.Equal(new[] { "Alpha 2.0", "Beta 1.0", "Broken" }, listed.OrderBy(name => name));
 			}
 		}
 
