@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Drawing;
+using System.Reflection;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -91,6 +92,11 @@ namespace Tests.Rallador
 				Assert.Equal(new Rectangle(0, row, 60, 120 - row), single);
 				Assert.Equal(new Rectangle(0, 3 * row, 60, 120 - 3 * row), multi);
 				Assert.Equal(multi, new XPControlPainter().CalcPageRect(g, max, TestFont, Tabs(), true, new Point(6, 3)));
+
+				// --The page below the tabs is the same with the painters of themes off.
+				Themes.ThemeEnabled = false;
+				MethodInfo pageRect = typeof(ControlPainter).GetMethod("GetTabPageRect", BindingFlags.NonPublic | BindingFlags.Instance);
+				Assert.Equal(multi, pageRect.Invoke(new ControlPainter(), new object[] { g, max, TestFont, ControlStyle.Standard, Tabs(), true, new Point(6, 3), true }));
 			}
 		}
 

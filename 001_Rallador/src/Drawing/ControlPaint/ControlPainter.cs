@@ -143,8 +143,7 @@ namespace Rallador.Drawing.ControlPaint
 			painter = GetPainter(style, themed);
 			painter.Control = _Control;
 
-			// Assumes the themed painter was chosen; with another painter this cast throws.
-			return ((XPControlPainter)painter).CalcPageRect(g, maxrect, font, buttons, multiline, padding);
+			return painter.CalcPageRect(g, maxrect, font, buttons, multiline, padding);
 		}
 
 		public static void DrawDropDownButton(DropDownButtonControlPaintArgs e)

@@ -121,6 +121,17 @@ namespace Rallador.Drawing.ControlPaint
 		}
 
 		/// <summary>
+		/// The rectangle left for the page below the tabs of buttons laid out in maxrect.
+		/// </summary>
+		public Rectangle CalcPageRect(Graphics g, Rectangle maxrect, Font font, TabButtonCollection buttons, bool multiline, Point padding)
+		{
+			int bottom;
+
+			LayoutTabs(g, maxrect, font, buttons, multiline, padding, out bottom);
+			return new Rectangle(maxrect.X, bottom, maxrect.Width, maxrect.Bottom - bottom);
+		}
+
+		/// <summary>
 		/// Draws the tabs of buttons in rect (in rows when multiline) and returns the rectangle left
 		/// for the page, below the tabs and down to the bottom of maxrect.
 		/// </summary>

@@ -14,17 +14,6 @@ namespace Rallador.Drawing.ControlPaint
 		private static readonly Color FrameEdge = Color.FromArgb(208, 208, 191);
 		private static readonly Color Highlight = Color.FromArgb(255, 200, 60);
 
-		/// <summary>
-		/// The rectangle left for the page below the tabs of buttons laid out in maxrect.
-		/// </summary>
-		public Rectangle CalcPageRect(Graphics g, Rectangle maxrect, Font font, TabButtonCollection buttons, bool multiline, Point padding)
-		{
-			int bottom;
-
-			LayoutTabs(g, maxrect, font, buttons, multiline, padding, out bottom);
-			return new Rectangle(maxrect.X, bottom, maxrect.Width, maxrect.Bottom - bottom);
-		}
-
 		protected override void DrawFace(Graphics g, Rectangle r, Color backcolor, ButtonState state)
 		{
 			bool pushed = (state & (ButtonState.Pushed | ButtonState.Checked)) != 0;

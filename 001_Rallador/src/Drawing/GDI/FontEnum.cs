@@ -17,6 +17,7 @@ namespace Rallador.Drawing.GDI
 	public class FontEnum
 	{
 		private Hashtable Fonts;
+		private const int TRUETYPE_FONTTYPE = 4;
 
 		public FontEnum()
 		{
@@ -55,11 +56,12 @@ namespace Rallador.Drawing.GDI
 			return Fonts.Keys;
 		}
 
-		private int CallbackFunc(ENUMLOGFONTEX lpelfe, int nFontType, int lParam, int some)
+		private int CallbackFunc(ENUMLOGFONTEX lpelfe, int lpntme, int nFontType, int lParam)
 		{
 			// Only the key is used; setting by index keeps one entry per face name when a face is
 			// reported several times.
-			Fonts[lpelfe.elfLogFont.lfFaceName] = "abc";
+			if ((nFontType & TRUETYPE_FONTTYPE) != 0)
+				Fonts[lpelfe.elfLogFont.lfFaceName] = "abc";
 			// Returning nonzero tells the enumeration to continue with the next font.
 			return 1;
 		}
