@@ -308,6 +308,7 @@ namespace LicenseDesignTools
 					// Wait for the manager to exit, because the .plsk files it writes are
 					// collected right after this.
 					p.WaitForExit() ;
+					p.Close() ;
 
 					// Add key files to project
 					string[] plskFiles = Directory.GetFiles( Path.GetDirectoryName( proj.Project.FileName ), "*.plsk" );
@@ -653,9 +654,12 @@ namespace LicenseDesignTools
 				}
 				catch
 				{
-					// Marks the whole "Protect Class" undo unit as aborted so the partial edits
-					// roll back, then rethrows so the outer handler shows the message.
-					applicationObject.UndoContext.SetAborted();
+					// Marks the "Protect Class" undo unit as aborted, when it was opened here, so the
+					// partial edits roll back, then rethrows so the outer handler shows the message.
+					if(!undoCtx)
+					{
+						applicationObject.UndoContext.SetAborted();
+					}
 					throw;
 				}
 				finally
