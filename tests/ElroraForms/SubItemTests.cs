@@ -27,6 +27,14 @@ namespace Tests.ElroraForms
 		}
 
 		[Fact]
+		public void AnItemBuiltFromNoSubItemsWithAnImageHasText()
+		{
+			AdvancedListViewItem item = new AdvancedListViewItem(new AdvancedSubItem[0], 1);
+			item.Text = "a";
+			Assert.Equal("a", item.ToString());
+		}
+
+		[Fact]
 		public void SorterComparesNumbersAsNumbersAndOtherValuesAsText()
 		{
 			ListViewSorter sorter = new ListViewSorter(0, SortOrder.Ascending);

@@ -56,6 +56,9 @@ namespace Elrora.Windows.Forms
 			_imageIndex = imageIndex;
 			_items = new AdvancedSubItemCollection(this);
 			_items.AddRange(su_items);
+
+			if (_items.Count == 0)
+				_items.Add(new AdvancedSubItem());
 		}
 		
 		public AdvancedListViewItem(AdvancedSubItem[] su_items, int imageIndex, bool selected, SortPosition sortPosition)
