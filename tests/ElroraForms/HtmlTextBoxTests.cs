@@ -35,6 +35,11 @@ namespace Tests.ElroraForms
 				Assert.Equal("Hello there", box.Text);
 				Assert.Equal("On", box.Document.designMode, true);
 
+				// A style change reloads the page with the edited text.
+				box.Html = "edited";
+				box.ReadOnly = true;
+				Assert.Equal("edited", box.Html);
+
 				box.Html = null;
 				Assert.Equal("", box.Html);
 			}

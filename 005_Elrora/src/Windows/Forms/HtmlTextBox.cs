@@ -413,6 +413,7 @@ namespace Elrora.Windows.Forms
 			// rebuild feeds the current Html into the new page.
 			if ( _initialized && this.Visible )
 			{
+				_initHtml = this.Html;
 				_browser.BrowseTo("about:" + BuildInitHtml(this.Html, this.CssStyle));
 			}
 			else
