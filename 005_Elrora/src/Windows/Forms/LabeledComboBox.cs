@@ -55,6 +55,20 @@ namespace Elrora.Windows.Forms
 			}
 		}
 
+		protected override void WndProc(ref Message m)
+		{
+			base.WndProc(ref m);
+
+			// WM_PAINT: the native control has drawn itself, and the hint goes on top.
+			if (m.Msg == 0x000F)
+			{
+				using (Graphics g = this.CreateGraphics())
+				{
+					OnPaint(new PaintEventArgs(g, this.ClientRectangle));
+				}
+			}
+		}
+
 		protected override void OnGotFocus(EventArgs e)
 		{
 			base.OnGotFocus (e);

@@ -15,9 +15,6 @@ namespace Elrora.Windows.Forms
 
 		public LabeledTextBox()
 		{
-			// UserPaint makes WinForms call OnPaint for this TextBox, which is where the hint is
-			// drawn.
-			this.SetStyle(ControlStyles.UserPaint, true);
 		}
 
 		[Category("Appearance"), DefaultValue(null),
@@ -54,6 +51,20 @@ namespace Elrora.Windows.Forms
 						(RectangleF) this.DisplayRectangle,
 						StringFormat.GenericTypographic);
 					}
+				}
+			}
+		}
+
+		protected override void WndProc(ref Message m)
+		{
+			base.WndProc(ref m);
+
+			// WM_PAINT: the native control has drawn itself, and the hint goes on top.
+			if (m.Msg == 0x000F)
+			{
+				using (Graphics g = this.CreateGraphics())
+				{
+					OnPaint(new PaintEventArgs(g, this.ClientRectangle));
 				}
 			}
 		}
