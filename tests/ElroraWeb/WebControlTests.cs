@@ -132,6 +132,11 @@ namespace Tests.ElroraWeb
 			Assert.Equal( 1, changed );
 			// Posting the same values again is no change.
 			Assert.False( handler.LoadPostData( "Ip", posted ) );
+			// An emptied box and a non-numeric one post as empty.
+			posted[ "Ip3" ] = "";
+			posted[ "Ip4" ] = "x";
+			Assert.True( handler.LoadPostData( "Ip", posted ) );
+			Assert.Equal( "192.168", address.Address );
 		}
 
 		[Fact]

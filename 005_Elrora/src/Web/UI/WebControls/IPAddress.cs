@@ -155,6 +155,8 @@ namespace Elrora.Web.UI.WebControls
 		{
 			string oldAddress = Address;
 
+			// Cleared first, as in the Address setter, so an emptied or non-numeric box posts as empty.
+			_part1 = _part2 = _part3 = _part4 = null;
 			// The first box posts under the bare key and the others under the key plus "2", "3"
 			// and "4", matching the names written in Render.
 			Part1 = values[postDataKey];
