@@ -43,7 +43,7 @@ namespace Elrora.Windows.Forms
 
 		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
 		{
-			if (destinationType == typeof(Type))
+			if (destinationType == typeof(string))
 			{
 				return true;
 			}

@@ -35,6 +35,7 @@ namespace Elrora.Windows.Forms
 			set 
 			{
 				_beveled = value;
+				Invalidate();
 			}
 		}
 
@@ -48,6 +49,7 @@ namespace Elrora.Windows.Forms
 			set
 			{
 				_highlight = value;
+				Invalidate();
 			}
 		}
 
@@ -61,6 +63,7 @@ namespace Elrora.Windows.Forms
 			set
 			{
 				_shadow = value;
+				Invalidate();
 			}
 		}
 
@@ -74,6 +77,7 @@ namespace Elrora.Windows.Forms
 			set
 			{
 				_orientation = value;
+				Invalidate();
 			}
 		}		
 
@@ -116,7 +120,7 @@ namespace Elrora.Windows.Forms
 					// Same split across the width: with Width 2, the shadow is at x 0 and the
 					// highlight at x 1, each one pixel wide.
 					g.FillRectangle(sb, 0, 0, this.LineWidth / 2, this.Height);
-					g.FillRectangle(hb, this.LineWidth / 2, 0, this.LineWidth / 2, Height);
+					g.FillRectangle(hb, Width - this.LineWidth / 2, 0, this.LineWidth / 2, Height);
 				}
 			}
 			else
