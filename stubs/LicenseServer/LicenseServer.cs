@@ -1,4 +1,4 @@
-// Stand-in for the licence server that LicensingService (003_part) calls over SOAP: Validate, Register
+// Stand-in for the licence server that LicensingService (LicenseManager) calls over SOAP: Validate, Register
 // and Unregister. The real server can't be had here; this one listens on 127.0.0.1 only and refuses
 // every call with a SOAP fault, so activation always ends in a refusal.
 // Usage: LicenseServer.exe [port]   (default 8731; the endpoint is http://127.0.0.1:<port>/licensing)

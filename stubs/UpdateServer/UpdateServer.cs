@@ -1,4 +1,4 @@
-// Stand-in for the update server that UpdateForm (003_part) reads its manifest from and downloads updates
+// Stand-in for the update server that UpdateForm (LicenseManager) reads its manifest from and downloads updates
 // from. UpdateForm names a fixed address; Mono's WebRequest goes through the proxy that the http_proxy
 // environment variable (or WebRequest.DefaultWebProxy) names, so this stand-in is that proxy: it listens on
 // 127.0.0.1 only and answers every GET, whatever host it names: a path ending in .xml gets the manifest,
