@@ -88,8 +88,8 @@ namespace LicenseDesignTools
 					// numbers 104 to 106 select the button bitmaps.
 					newCommand = commands.AddNamedCommand(this.addInInstance, "LicenseManager", "License Manager", "Launch the License Manager.", false, 104,  ref contextGUIDS, ( int )vsCommandStatus.vsCommandStatusSupported + ( int )vsCommandStatus.vsCommandStatusEnabled);
 					
-					newControl = (CommandBarControl)newCommand.AddControl((object)toolbar, 1);
-					newCommand.AddControl((object)menu, 1);
+					newControl = (CommandBarControl)newCommand.AddControl(toolbar, 1);
+					newCommand.AddControl(menu, 1);
 					// Style is set through late binding so the toolbar button shows only its icon.
 					// The menu control keeps its default style.
 					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
@@ -104,8 +104,8 @@ namespace LicenseDesignTools
 				{
 					newCommand = commands.AddNamedCommand(this.addInInstance, "CreateKeys", "Create Keys", "Creates keys for the selected assembly.", false, 105,  ref contextGUIDS, ( int )vsCommandStatus.vsCommandStatusSupported + ( int )vsCommandStatus.vsCommandStatusEnabled);
 					
-					newControl = (CommandBarControl)newCommand.AddControl((object)toolbar, 1);
-					newCommand.AddControl((object)menu, 1);
+					newControl = (CommandBarControl)newCommand.AddControl(toolbar, 1);
+					newCommand.AddControl(menu, 1);
 					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
 				}
 				catch( Exception exc )
@@ -118,8 +118,8 @@ namespace LicenseDesignTools
 				{
 					newCommand = commands.AddNamedCommand(this.addInInstance, "ProtectClass", "Protect Class", "Adds license management to the selected class.", false, 106,  ref contextGUIDS, ( int )vsCommandStatus.vsCommandStatusSupported + ( int )vsCommandStatus.vsCommandStatusEnabled);
 					
-					newControl = (CommandBarControl)newCommand.AddControl((object)toolbar, 1);
-					newCommand.AddControl((object)menu, 1);
+					newControl = (CommandBarControl)newCommand.AddControl(toolbar, 1);
+					newCommand.AddControl(menu, 1);
 					newControl.GetType().InvokeMember("Style", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, newControl, new object[]{MsoButtonStyle.msoButtonIcon});
 				}
 				catch( Exception exc )
@@ -208,7 +208,7 @@ namespace LicenseDesignTools
 			{
 				if(commandName == "LicenseDesignTools.Connect.LicenseManager")
 				{
-					status = (vsCommandStatus)vsCommandStatus.vsCommandStatusEnabled + (int)vsCommandStatus.vsCommandStatusSupported;
+					status = vsCommandStatus.vsCommandStatusEnabled + (int)vsCommandStatus.vsCommandStatusSupported;
 				}
 				else if(commandName == "LicenseDesignTools.Connect.ProtectClass")
 				{
@@ -228,7 +228,7 @@ namespace LicenseDesignTools
 						{
 							if(fileName.EndsWith(".cs") || fileName.EndsWith(".vb"))
 							{
-								status = (vsCommandStatus)vsCommandStatus.vsCommandStatusEnabled + (int)vsCommandStatus.vsCommandStatusSupported;
+								status = vsCommandStatus.vsCommandStatusEnabled + (int)vsCommandStatus.vsCommandStatusSupported;
 								return;
 							}
 						}
@@ -252,7 +252,7 @@ namespace LicenseDesignTools
 							// casts the project to VSProject.
 							if(fileName.EndsWith(".vbproj") || fileName.EndsWith(".csproj"))
 							{
-								status = (vsCommandStatus)vsCommandStatus.vsCommandStatusEnabled + (int)vsCommandStatus.vsCommandStatusSupported;
+								status = vsCommandStatus.vsCommandStatusEnabled + (int)vsCommandStatus.vsCommandStatusSupported;
 								return;
 							}
 						}
