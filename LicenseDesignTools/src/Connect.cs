@@ -432,15 +432,15 @@ namespace LicenseDesignTools
 			}
 			else
 			{
-				foreach(SelectedItem item2 in applicationObject.SelectedItems)
+				foreach(SelectedItem selected in applicationObject.SelectedItems)
 				{
-					if(item2 is Project)
+					if(selected is Project)
 					{
-						return item2 as Project;
+						return selected as Project;
 					}
-					else if(item2.Project != null)
+					else if(selected.Project != null)
 					{
-						return item2.Project;
+						return selected.Project;
 					}
 				}
 
