@@ -11,7 +11,7 @@ namespace Tests.Activation
 {
 	/// <summary>
 	/// Activation against the licence-server stand-in, the licence information dialog and the trial
-	/// commands (issue 12), on a main window created directly, behind the program's licence check.
+	/// commands, on a main window created directly, behind the program's licence check.
 	/// </summary>
 	[Collection("LicenseManager")]
 	public class ActivationTests

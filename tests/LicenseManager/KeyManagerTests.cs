@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests.LicenseManager
 {
 	/// <summary>
-	/// The key manager (MainForm, issue 10) on a temporary key folder, through its own methods.
+	/// The key manager (MainForm) on a temporary key folder, through its own methods.
 	/// </summary>
 	[Collection("LicenseManager")]
 	public class KeyManagerTests

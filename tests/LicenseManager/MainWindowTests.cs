@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.LicenseManager
 {
 	/// <summary>
-	/// The jobs of the main window (issue 9), each through MainForm2's own methods on a window
+	/// The jobs of the main window, each through MainForm2's own methods on a window
 	/// created directly, behind the program's licence check.
 	/// </summary>
 	[Collection("LicenseManager")]

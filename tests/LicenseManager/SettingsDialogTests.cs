@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.LicenseManager
 {
 	/// <summary>
-	/// The settings dialog (MainForm3, issue 10) and the type information dialog (AboutForm),
+	/// The settings dialog (MainForm3) and the type information dialog (AboutForm),
 	/// on a temporary configuration.
 	/// </summary>
 	[Collection("LicenseManager")]
