@@ -90,7 +90,7 @@ namespace Elrora.Windows.Forms
 		
 		public void CopyTo(Column[] array, int index)
 		{
-			((IList)List).CopyTo(array, index);
+			List.CopyTo(array, index);
 		}
 		
 		public int IndexOf(Column column)

@@ -165,7 +165,7 @@ namespace Elrora.Windows.Forms
 		/// <param name="index">Zero-based index in the <see cref="array"/> at which copying begins.</param>
 		public void CopyTo(Image[] array, int index)
 		{
-			((ICollection)this.List).CopyTo(array, index);
+			this.List.CopyTo(array, index);
 		}
 
 		/// <summary>
