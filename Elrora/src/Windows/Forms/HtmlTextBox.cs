@@ -187,7 +187,7 @@ namespace Elrora.Windows.Forms
 					return _initHtml;
 				}
 				
-				string html = (string) Document.body.innerHTML;
+				string html = Document.body.innerHTML;
 
 				if (html != null)
 				{
@@ -469,21 +469,21 @@ namespace Elrora.Windows.Forms
 				Win32.IServiceProvider serviceProvider = (Win32.IServiceProvider) Document;
 
 				// Manually initialize as per Q307389
-				IHTMLEditServices temp;
+				IHTMLEditServices editServices;
 				Guid guidTIEditServices = new Guid("3050f663-98b5-11cf-bb82-00aa00bdce0b");
 				Guid guidTopLevelContainer = new Guid("3050f7f9-98b5-11cf-bb82-00aa00bdce0b");
-				IntPtr t;
+				IntPtr editServicesPointer;
 
-				IHTMLEditDesigner designer = this as IHTMLEditDesigner;
+				IHTMLEditDesigner designer = this;
 				
 				if (serviceProvider != null)
 				{
-					serviceProvider.QueryService(ref guidTopLevelContainer, ref guidTIEditServices, out t);
-					temp = (IHTMLEditServices) Marshal.GetObjectForIUnknown(t);
-					temp.AddDesigner(designer);
+					serviceProvider.QueryService(ref guidTopLevelContainer, ref guidTIEditServices, out editServicesPointer);
+					editServices = (IHTMLEditServices) Marshal.GetObjectForIUnknown(editServicesPointer);
+					editServices.AddDesigner(designer);
 					// QueryService returned an AddRef'd pointer. The wrapper from
 					// GetObjectForIUnknown holds its own reference, so this one is released.
-					Marshal.Release(t);
+					Marshal.Release(editServicesPointer);
 				}
 
 				// The flag is set for the blank first load or a deferred rebuild. Navigating to
