@@ -167,7 +167,7 @@ namespace Rallador.Drawing.ControlPaint
 			{
 				painter = GetPainter("xp");
 			}
-			else if ((int)s == (int)ControlStyle.Flat)
+			else if (s == ControlStyle.Flat)
 			{
 				painter = GetPainter("thin");
 			}

@@ -107,7 +107,7 @@ namespace Elrora.Web.UI.WebControls
 			if( host != null )
 			{
 				entry = host.CreateComponent( typeof(EventTargetEntry) ) as EventTargetEntry;
-				designer = host.GetDesigner( (IComponent)entry );
+				designer = host.GetDesigner( entry );
 				((ComponentDesigner)designer).OnSetComponentDefaults();
 			}
 
