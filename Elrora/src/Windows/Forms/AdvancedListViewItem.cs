@@ -51,33 +51,33 @@ namespace Elrora.Windows.Forms
 			_items.Add(new AdvancedSubItem(value));
 		}
 
-		public AdvancedListViewItem(AdvancedSubItem[] su_items, int imageIndex)
+		public AdvancedListViewItem(AdvancedSubItem[] subItems, int imageIndex)
 		{
 			_imageIndex = imageIndex;
 			_items = new AdvancedSubItemCollection(this);
-			_items.AddRange(su_items);
+			_items.AddRange(subItems);
 
 			if (_items.Count == 0)
 				_items.Add(new AdvancedSubItem());
 		}
 		
-		public AdvancedListViewItem(AdvancedSubItem[] su_items, int imageIndex, bool selected, SortPosition sortPosition)
+		public AdvancedListViewItem(AdvancedSubItem[] subItems, int imageIndex, bool selected, SortPosition sortPosition)
 		{
 			_imageIndex = imageIndex;
 			_selected = selected;
 			_sortPosition = sortPosition;
 			_items = new AdvancedSubItemCollection(this);
-			_items.AddRange(su_items);
+			_items.AddRange(subItems);
 
 			// An empty array would leave no sub-item for the _items[0] accessors.
 			if (_items.Count == 0)
 				_items.Add(new AdvancedSubItem());
 		}
 
-		public AdvancedListViewItem(AdvancedSubItem[] su_items)
+		public AdvancedListViewItem(AdvancedSubItem[] subItems)
 		{
 			_items = new AdvancedSubItemCollection(this);
-			_items.AddRange(su_items);
+			_items.AddRange(subItems);
 
 			if (_items.Count == 0)
 				_items.Add(new AdvancedSubItem());
