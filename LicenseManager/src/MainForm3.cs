@@ -43,18 +43,18 @@ public class MainForm3 : System.Windows.Forms.Form
 	internal Elrora.Windows.Forms.XPGroupBox LinksGroup;
 	internal System.Windows.Forms.LinkLabel ProjectLink;
 	internal Elrora.Windows.Forms.XPCheckBox OptionThreeCheck;
-	internal System.Windows.Forms.TextBox FourthPathBox;
-	internal System.Windows.Forms.Button FirstBrowseButton;
-	internal System.Windows.Forms.TextBox FirstPathBox;
+	internal System.Windows.Forms.TextBox ReportFolderBox;
+	internal System.Windows.Forms.Button KeyFolderBrowseButton;
+	internal System.Windows.Forms.TextBox KeyFolderBox;
 	internal System.Windows.Forms.Label FirstPathLabel;
-	internal System.Windows.Forms.TextBox SecondPathBox;
-	internal System.Windows.Forms.Button SecondBrowseButton;
+	internal System.Windows.Forms.TextBox TemplateFolderBox;
+	internal System.Windows.Forms.Button TemplateFolderBrowseButton;
 	internal System.Windows.Forms.Label SecondPathLabel;
-	internal System.Windows.Forms.TextBox ThirdPathBox;
+	internal System.Windows.Forms.TextBox DataFolderBox;
 	internal System.Windows.Forms.Label ThirdPathLabel;
-	internal System.Windows.Forms.Button ThirdBrowseButton;
+	internal System.Windows.Forms.Button DataFolderBrowseButton;
 	internal System.Windows.Forms.Label FourthPathLabel;
-	internal System.Windows.Forms.Button FourthBrowseButton;
+	internal System.Windows.Forms.Button ReportFolderBrowseButton;
 	internal System.Windows.Forms.PictureBox FirstLinkIcon;
 
 	public MainForm3()
@@ -96,18 +96,18 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.OptionTwoCheck = new Elrora.Windows.Forms.XPCheckBox();
 		this.OptionOneCheck = new Elrora.Windows.Forms.XPCheckBox();
 		this.PathsTab = new Elrora.Windows.Forms.XPTabPage();
-		this.FourthPathBox = new System.Windows.Forms.TextBox();
-		this.FirstBrowseButton = new System.Windows.Forms.Button();
-		this.FirstPathBox = new System.Windows.Forms.TextBox();
+		this.ReportFolderBox = new System.Windows.Forms.TextBox();
+		this.KeyFolderBrowseButton = new System.Windows.Forms.Button();
+		this.KeyFolderBox = new System.Windows.Forms.TextBox();
 		this.FirstPathLabel = new System.Windows.Forms.Label();
-		this.SecondPathBox = new System.Windows.Forms.TextBox();
-		this.SecondBrowseButton = new System.Windows.Forms.Button();
+		this.TemplateFolderBox = new System.Windows.Forms.TextBox();
+		this.TemplateFolderBrowseButton = new System.Windows.Forms.Button();
 		this.SecondPathLabel = new System.Windows.Forms.Label();
-		this.ThirdPathBox = new System.Windows.Forms.TextBox();
+		this.DataFolderBox = new System.Windows.Forms.TextBox();
 		this.ThirdPathLabel = new System.Windows.Forms.Label();
-		this.ThirdBrowseButton = new System.Windows.Forms.Button();
+		this.DataFolderBrowseButton = new System.Windows.Forms.Button();
 		this.FourthPathLabel = new System.Windows.Forms.Label();
-		this.FourthBrowseButton = new System.Windows.Forms.Button();
+		this.ReportFolderBrowseButton = new System.Windows.Forms.Button();
 		this.FilesTab = new Elrora.Windows.Forms.XPTabPage();
 		this.SecondLinkIcon = new System.Windows.Forms.PictureBox();
 		this.SupportLink = new System.Windows.Forms.LinkLabel();
@@ -227,51 +227,51 @@ public class MainForm3 : System.Windows.Forms.Form
 		// 
 		// PathsTab
 		// 
-		this.PathsTab.Controls.Add(this.FourthPathBox);
-		this.PathsTab.Controls.Add(this.FirstBrowseButton);
-		this.PathsTab.Controls.Add(this.FirstPathBox);
+		this.PathsTab.Controls.Add(this.ReportFolderBox);
+		this.PathsTab.Controls.Add(this.KeyFolderBrowseButton);
+		this.PathsTab.Controls.Add(this.KeyFolderBox);
 		this.PathsTab.Controls.Add(this.FirstPathLabel);
-		this.PathsTab.Controls.Add(this.SecondPathBox);
-		this.PathsTab.Controls.Add(this.SecondBrowseButton);
+		this.PathsTab.Controls.Add(this.TemplateFolderBox);
+		this.PathsTab.Controls.Add(this.TemplateFolderBrowseButton);
 		this.PathsTab.Controls.Add(this.SecondPathLabel);
-		this.PathsTab.Controls.Add(this.ThirdPathBox);
+		this.PathsTab.Controls.Add(this.DataFolderBox);
 		this.PathsTab.Controls.Add(this.ThirdPathLabel);
-		this.PathsTab.Controls.Add(this.ThirdBrowseButton);
+		this.PathsTab.Controls.Add(this.DataFolderBrowseButton);
 		this.PathsTab.Controls.Add(this.FourthPathLabel);
-		this.PathsTab.Controls.Add(this.FourthBrowseButton);
+		this.PathsTab.Controls.Add(this.ReportFolderBrowseButton);
 		this.PathsTab.Location = new System.Drawing.Point(4, 22);
 		this.PathsTab.Name = StringDecryptor.Decrypt("\u0005<56>?()\u000E;8");
 		this.PathsTab.Size = new System.Drawing.Size(448, 310);
 		this.PathsTab.TabIndex = 2;
 		this.PathsTab.Text = StringDecryptor.Decrypt("\u001C56>?()");
 		// 
-		// FourthPathBox
+		// ReportFolderBox
 		// 
-		this.FourthPathBox.Location = new System.Drawing.Point(80, 120);
-		this.FourthPathBox.Name = StringDecryptor.Decrypt("\u00058;91/*\u001C56>?(");
-		this.FourthPathBox.ReadOnly = true;
-		this.FourthPathBox.Size = new System.Drawing.Size(320, 20);
-		this.FourthPathBox.TabIndex = 17;
-		this.FourthPathBox.Text = "";
+		this.ReportFolderBox.Location = new System.Drawing.Point(80, 120);
+		this.ReportFolderBox.Name = StringDecryptor.Decrypt("\u00058;91/*\u001C56>?(");
+		this.ReportFolderBox.ReadOnly = true;
+		this.ReportFolderBox.Size = new System.Drawing.Size(320, 20);
+		this.ReportFolderBox.TabIndex = 17;
+		this.ReportFolderBox.Text = "";
 		// 
-		// FirstBrowseButton
+		// KeyFolderBrowseButton
 		// 
-		this.FirstBrowseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.FirstBrowseButton.Location = new System.Drawing.Point(408, 21);
-		this.FirstBrowseButton.Name = StringDecryptor.Decrypt("\u00051?#\u0018(5-)?");
-		this.FirstBrowseButton.Size = new System.Drawing.Size(24, 23);
-		this.FirstBrowseButton.TabIndex = 11;
-		this.FirstBrowseButton.Text = StringDecryptor.Decrypt("ttt");
-		this.FirstBrowseButton.Click += new System.EventHandler(this.FirstBrowseButtonClick);
+		this.KeyFolderBrowseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.KeyFolderBrowseButton.Location = new System.Drawing.Point(408, 21);
+		this.KeyFolderBrowseButton.Name = StringDecryptor.Decrypt("\u00051?#\u0018(5-)?");
+		this.KeyFolderBrowseButton.Size = new System.Drawing.Size(24, 23);
+		this.KeyFolderBrowseButton.TabIndex = 11;
+		this.KeyFolderBrowseButton.Text = StringDecryptor.Decrypt("ttt");
+		this.KeyFolderBrowseButton.Click += new System.EventHandler(this.KeyFolderBrowseButtonClick);
 		// 
-		// FirstPathBox
+		// KeyFolderBox
 		// 
-		this.FirstPathBox.Location = new System.Drawing.Point(80, 24);
-		this.FirstPathBox.Name = StringDecryptor.Decrypt("\u00051?#\u001C56>?(");
-		this.FirstPathBox.ReadOnly = true;
-		this.FirstPathBox.Size = new System.Drawing.Size(320, 20);
-		this.FirstPathBox.TabIndex = 10;
-		this.FirstPathBox.Text = "";
+		this.KeyFolderBox.Location = new System.Drawing.Point(80, 24);
+		this.KeyFolderBox.Name = StringDecryptor.Decrypt("\u00051?#\u001C56>?(");
+		this.KeyFolderBox.ReadOnly = true;
+		this.KeyFolderBox.Size = new System.Drawing.Size(320, 20);
+		this.KeyFolderBox.TabIndex = 10;
+		this.KeyFolderBox.Text = "";
 		// 
 		// FirstPathLabel
 		// 
@@ -282,24 +282,24 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.FirstPathLabel.Text = StringDecryptor.Decrypt("|\u0011?#)");
 		this.FirstPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		// 
-		// SecondPathBox
+		// TemplateFolderBox
 		// 
-		this.SecondPathBox.Location = new System.Drawing.Point(80, 56);
-		this.SecondPathBox.Name = StringDecryptor.Decrypt("\u0005.?7*6;.?\u001C56>?(");
-		this.SecondPathBox.ReadOnly = true;
-		this.SecondPathBox.Size = new System.Drawing.Size(320, 20);
-		this.SecondPathBox.TabIndex = 13;
-		this.SecondPathBox.Text = "";
+		this.TemplateFolderBox.Location = new System.Drawing.Point(80, 56);
+		this.TemplateFolderBox.Name = StringDecryptor.Decrypt("\u0005.?7*6;.?\u001C56>?(");
+		this.TemplateFolderBox.ReadOnly = true;
+		this.TemplateFolderBox.Size = new System.Drawing.Size(320, 20);
+		this.TemplateFolderBox.TabIndex = 13;
+		this.TemplateFolderBox.Text = "";
 		// 
-		// SecondBrowseButton
+		// TemplateFolderBrowseButton
 		// 
-		this.SecondBrowseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.SecondBrowseButton.Location = new System.Drawing.Point(408, 53);
-		this.SecondBrowseButton.Name = StringDecryptor.Decrypt("\u0005.?7*6;.?\u0018(5-)?");
-		this.SecondBrowseButton.Size = new System.Drawing.Size(24, 23);
-		this.SecondBrowseButton.TabIndex = 14;
-		this.SecondBrowseButton.Text = StringDecryptor.Decrypt("ttt");
-		this.SecondBrowseButton.Click += new System.EventHandler(this.SecondBrowseButtonClick);
+		this.TemplateFolderBrowseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.TemplateFolderBrowseButton.Location = new System.Drawing.Point(408, 53);
+		this.TemplateFolderBrowseButton.Name = StringDecryptor.Decrypt("\u0005.?7*6;.?\u0018(5-)?");
+		this.TemplateFolderBrowseButton.Size = new System.Drawing.Size(24, 23);
+		this.TemplateFolderBrowseButton.TabIndex = 14;
+		this.TemplateFolderBrowseButton.Text = StringDecryptor.Decrypt("ttt");
+		this.TemplateFolderBrowseButton.Click += new System.EventHandler(this.TemplateFolderBrowseButtonClick);
 		// 
 		// SecondPathLabel
 		// 
@@ -310,14 +310,14 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.SecondPathLabel.Text = StringDecryptor.Decrypt("|\u000E?7*6;.?)");
 		this.SecondPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		// 
-		// ThirdPathBox
+		// DataFolderBox
 		// 
-		this.ThirdPathBox.Location = new System.Drawing.Point(80, 88);
-		this.ThirdPathBox.Name = StringDecryptor.Decrypt("\u0005);,?\u000E5\u001C56>?(");
-		this.ThirdPathBox.ReadOnly = true;
-		this.ThirdPathBox.Size = new System.Drawing.Size(320, 20);
-		this.ThirdPathBox.TabIndex = 18;
-		this.ThirdPathBox.Text = "";
+		this.DataFolderBox.Location = new System.Drawing.Point(80, 88);
+		this.DataFolderBox.Name = StringDecryptor.Decrypt("\u0005);,?\u000E5\u001C56>?(");
+		this.DataFolderBox.ReadOnly = true;
+		this.DataFolderBox.Size = new System.Drawing.Size(320, 20);
+		this.DataFolderBox.TabIndex = 18;
+		this.DataFolderBox.Text = "";
 		// 
 		// ThirdPathLabel
 		// 
@@ -328,15 +328,15 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.ThirdPathLabel.Text = StringDecryptor.Decrypt("|\t;,?z\u000E5");
 		this.ThirdPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		// 
-		// ThirdBrowseButton
+		// DataFolderBrowseButton
 		// 
-		this.ThirdBrowseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.ThirdBrowseButton.Location = new System.Drawing.Point(408, 85);
-		this.ThirdBrowseButton.Name = StringDecryptor.Decrypt("\u0005);,?\u000E5\u0018(5-)?");
-		this.ThirdBrowseButton.Size = new System.Drawing.Size(24, 23);
-		this.ThirdBrowseButton.TabIndex = 20;
-		this.ThirdBrowseButton.Text = StringDecryptor.Decrypt("ttt");
-		this.ThirdBrowseButton.Click += new System.EventHandler(this.ThirdBrowseButtonClick);
+		this.DataFolderBrowseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.DataFolderBrowseButton.Location = new System.Drawing.Point(408, 85);
+		this.DataFolderBrowseButton.Name = StringDecryptor.Decrypt("\u0005);,?\u000E5\u0018(5-)?");
+		this.DataFolderBrowseButton.Size = new System.Drawing.Size(24, 23);
+		this.DataFolderBrowseButton.TabIndex = 20;
+		this.DataFolderBrowseButton.Text = StringDecryptor.Decrypt("ttt");
+		this.DataFolderBrowseButton.Click += new System.EventHandler(this.DataFolderBrowseButtonClick);
 		// 
 		// FourthPathLabel
 		// 
@@ -347,15 +347,15 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.FourthPathLabel.Text = StringDecryptor.Decrypt("|\u0018;91/*");
 		this.FourthPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		// 
-		// FourthBrowseButton
+		// ReportFolderBrowseButton
 		// 
-		this.FourthBrowseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.FourthBrowseButton.Location = new System.Drawing.Point(408, 117);
-		this.FourthBrowseButton.Name = StringDecryptor.Decrypt("\u00058(5-)?\u0018;91/*");
-		this.FourthBrowseButton.Size = new System.Drawing.Size(24, 23);
-		this.FourthBrowseButton.TabIndex = 19;
-		this.FourthBrowseButton.Text = StringDecryptor.Decrypt("ttt");
-		this.FourthBrowseButton.Click += new System.EventHandler(this.FourthBrowseButtonClick);
+		this.ReportFolderBrowseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.ReportFolderBrowseButton.Location = new System.Drawing.Point(408, 117);
+		this.ReportFolderBrowseButton.Name = StringDecryptor.Decrypt("\u00058(5-)?\u0018;91/*");
+		this.ReportFolderBrowseButton.Size = new System.Drawing.Size(24, 23);
+		this.ReportFolderBrowseButton.TabIndex = 19;
+		this.ReportFolderBrowseButton.Text = StringDecryptor.Decrypt("ttt");
+		this.ReportFolderBrowseButton.Click += new System.EventHandler(this.ReportFolderBrowseButtonClick);
 		// 
 		// FilesTab
 		// 
@@ -565,10 +565,10 @@ public class MainForm3 : System.Windows.Forms.Form
 		FirstLinkIcon.Image = ImageStrip.Frame40();
 		SecondLinkIcon.Image = ImageStrip.Frame40();
 		
-		FirstPathBox.Text = AppPaths.KeyFolder;
-		SecondPathBox.Text = AppPaths.TemplateFolder;
-		ThirdPathBox.Text = AppPaths.DataFolder;
-		FourthPathBox.Text = AppPaths.ReportFolder;
+		KeyFolderBox.Text = AppPaths.KeyFolder;
+		TemplateFolderBox.Text = AppPaths.TemplateFolder;
+		DataFolderBox.Text = AppPaths.DataFolder;
+		ReportFolderBox.Text = AppPaths.ReportFolder;
 
 		OptionTwoCheck.Checked = AppPaths.AllowTrial;
 		OptionThreeCheck.Checked = AppPaths.ShowReminders;
@@ -581,17 +581,17 @@ public class MainForm3 : System.Windows.Forms.Form
 
 	internal void OkButtonClick(object sender, EventArgs e)
 	{
-		if(String.Compare(FirstPathBox.Text, AppPaths.KeyFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
-			AppPaths.KeyFolder = FirstPathBox.Text;
+		if(String.Compare(KeyFolderBox.Text, AppPaths.KeyFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+			AppPaths.KeyFolder = KeyFolderBox.Text;
 
-		if(String.Compare(SecondPathBox.Text, AppPaths.TemplateFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
-			AppPaths.TemplateFolder = SecondPathBox.Text;
+		if(String.Compare(TemplateFolderBox.Text, AppPaths.TemplateFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+			AppPaths.TemplateFolder = TemplateFolderBox.Text;
 
-		if(String.Compare(ThirdPathBox.Text, AppPaths.DataFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
-			AppPaths.DataFolder = ThirdPathBox.Text;
+		if(String.Compare(DataFolderBox.Text, AppPaths.DataFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+			AppPaths.DataFolder = DataFolderBox.Text;
 
-		if(String.Compare(FourthPathBox.Text, AppPaths.ReportFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
-			AppPaths.ReportFolder = FourthPathBox.Text;
+		if(String.Compare(ReportFolderBox.Text, AppPaths.ReportFolder, true, System.Globalization.CultureInfo.InvariantCulture) != 0)
+			AppPaths.ReportFolder = ReportFolderBox.Text;
 
 
 		if(AppPaths.ShowReminders != OptionThreeCheck.Checked)
@@ -624,39 +624,39 @@ public class MainForm3 : System.Windows.Forms.Form
 		System.Diagnostics.Process.Start("http://www.vendor.example/knowledgebase/kb.cfm?Category=3&ID=3");
 	}
 
-	internal void FirstBrowseButtonClick(object sender, EventArgs e)
+	internal void KeyFolderBrowseButtonClick(object sender, EventArgs e)
 	{
 		string folder = Elrora.Windows.Forms.BrowseForFolderPrompt.Show(this, Elrora.Windows.Forms.FolderBrowserFolder.Desktop, "\u0652 e⽁p⼁w₁६ᦉᖩڭ橵㟼ῧ");
 		if(folder != null && folder.Length > 0)
 		{
-			FirstPathBox.Text = folder;
+			KeyFolderBox.Text = folder;
 		}
 	}
 
-	internal void SecondBrowseButtonClick(object sender, EventArgs e)
+	internal void TemplateFolderBrowseButtonClick(object sender, EventArgs e)
 	{
 		string folder = Elrora.Windows.Forms.BrowseForFolderPrompt.Show(this, Elrora.Windows.Forms.FolderBrowserFolder.Desktop, "ʇ W⼁d⽁T」7Ẳᡗᅔڐ橡㟦὘");
 		if(folder != null && folder.Length > 0)
 		{
-			SecondPathBox.Text = folder;
+			TemplateFolderBox.Text = folder;
 		}
 	}
 
-	internal void ThirdBrowseButtonClick(object sender, EventArgs e)
+	internal void DataFolderBrowseButtonClick(object sender, EventArgs e)
 	{
 		string folder = Elrora.Windows.Forms.BrowseForFolderPrompt.Show(this, Elrora.Windows.Forms.FolderBrowserFolder.Desktop, "\u0652 e⼮a⼁b₁▣จ२᩠ن橨㟼῭");
 		if(folder != null && folder.Length > 0)
 		{
-			ThirdPathBox.Text = folder;
+			DataFolderBox.Text = folder;
 		}
 	}
 
-	internal void FourthBrowseButtonClick(object sender, EventArgs e)
+	internal void ReportFolderBrowseButtonClick(object sender, EventArgs e)
 	{
 		string folder = Elrora.Windows.Forms.BrowseForFolderPrompt.Show(this, Elrora.Windows.Forms.FolderBrowserFolder.Desktop, "\u0652 e⽀b₁捑⅔f‴∾╉");
 		if(folder != null && folder.Length > 0)
 		{
-			FourthPathBox.Text = folder;
+			ReportFolderBox.Text = folder;
 		}
 	}
 

@@ -37,7 +37,7 @@ namespace Tests.LicenseManager
 					using (Dialogs dialogs = new Dialogs(Dialogs.Window<MainForm3>(form =>
 					{
 						shown = Values(form);
-						form.ThirdPathBox.Text = box.Combine("OtherData");
+						form.DataFolderBox.Text = box.Combine("OtherData");
 						form.OptionOneCheck.Checked = true;
 						form.OptionThreeCheck.Checked = true;
 						form.FileList.Items.Clear();
@@ -170,7 +170,7 @@ namespace Tests.LicenseManager
 
 		private static string[] Values(MainForm3 form)
 		{
-			return new[] { form.FirstPathBox.Text, form.SecondPathBox.Text, form.ThirdPathBox.Text, form.FourthPathBox.Text,
+			return new[] { form.KeyFolderBox.Text, form.TemplateFolderBox.Text, form.DataFolderBox.Text, form.ReportFolderBox.Text,
 				form.OptionOneCheck.Checked.ToString(), form.OptionTwoCheck.Checked.ToString(), form.OptionThreeCheck.Checked.ToString() }
 				.Concat(form.FileList.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text)).ToArray();
 		}
