@@ -38,8 +38,8 @@ namespace Tests.LicenseManager
 					{
 						shown = Values(form);
 						form.DataFolderBox.Text = box.Combine("OtherData");
-						form.OptionOneCheck.Checked = true;
-						form.OptionThreeCheck.Checked = true;
+						form.ValidateClocksCheck.Checked = true;
+						form.ClientExceptionsCheck.Checked = true;
 						form.FileList.Items.Clear();
 						form.OkButton.PerformClick();
 					})))
@@ -171,7 +171,7 @@ namespace Tests.LicenseManager
 		private static string[] Values(MainForm3 form)
 		{
 			return new[] { form.KeyFolderBox.Text, form.TemplateFolderBox.Text, form.DataFolderBox.Text, form.ReportFolderBox.Text,
-				form.OptionOneCheck.Checked.ToString(), form.OptionTwoCheck.Checked.ToString(), form.OptionThreeCheck.Checked.ToString() }
+				form.ValidateClocksCheck.Checked.ToString(), form.ServerExceptionsCheck.Checked.ToString(), form.ClientExceptionsCheck.Checked.ToString() }
 				.Concat(form.FileList.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text)).ToArray();
 		}
 
