@@ -20,7 +20,7 @@ public partial class MainForm2 : Form {
   internal Image CachedImage = null;
   internal int ChildCounter = 1;
   internal Process ExternalProcess = null;
-  internal UpdateForm ProtectionHelper = null;
+  internal UpdateForm UpdateDialog = null;
 
   internal static SplashForm StartupForm = new SplashForm();
 
@@ -103,8 +103,8 @@ public partial class MainForm2 : Form {
         ExternalProcess.Dispose();
       }
 
-      if (ProtectionHelper != null) {
-        ProtectionHelper.Dispose();
+      if (UpdateDialog != null) {
+        UpdateDialog.Dispose();
       }
     }
     base.Dispose(disposing);
@@ -387,14 +387,14 @@ public partial class MainForm2 : Form {
     }
   }
 
-  public bool RunChildCommand(LicenseEditorForm ctrl, string fileName, bool saveAs) {
+  public bool SaveDocument(LicenseEditorForm ctrl, string fileName, bool saveAs) {
 
     return ctrl.SaveLicensePack(fileName, saveAs);
   }
 
-  public void AppSettings() {
+  public void SaveActiveDocument() {
     if (this.ActiveChild != null) {
-      this.RunChildCommand(this.ActiveMdiChild as LicenseEditorForm, null, false);
+      this.SaveDocument(this.ActiveMdiChild as LicenseEditorForm, null, false);
     }
   }
 
@@ -402,7 +402,7 @@ public partial class MainForm2 : Form {
 
     foreach (Form child in this.MdiChildren) {
       if (child is LicenseEditorForm && ((LicenseEditorForm)child).GetIsDirty()) {
-        this.RunChildCommand(child as LicenseEditorForm, null, false);
+        this.SaveDocument(child as LicenseEditorForm, null, false);
       }
     }
   }
@@ -410,7 +410,7 @@ public partial class MainForm2 : Form {
   public void SaveActiveDocumentAs() {
     if (this.ActiveChild != null) {
 
-      this.RunChildCommand(this.ActiveMdiChild as LicenseEditorForm, null, true);
+      this.SaveDocument(this.ActiveMdiChild as LicenseEditorForm, null, true);
     }
   }
 
@@ -434,7 +434,7 @@ public partial class MainForm2 : Form {
     RefreshRecentFilesList();
   }
 
-  public void PrintActiveDocument() {
+  public void RemoveSelectedLicense() {
 
     if (this.ActiveChild != null) {
 
@@ -501,14 +501,14 @@ public partial class MainForm2 : Form {
     }
   }
 
-  public void ShowAboutBox() {
+  public void ShowOptionsDialog() {
 
     using (MainForm3 form = new MainForm3()) {
       form.ShowDialog(this);
     }
   }
 
-  public void ShowSettingsDialog() {
+  public void ShowKeyManager() {
 
     using (MainForm form = new MainForm()) {
       form.ShowDialog(this);
@@ -523,7 +523,7 @@ public partial class MainForm2 : Form {
     }
   }
 
-  public bool ShowOptionsDialog(string text) {
+  public bool ShowSetupWizard(string text) {
 
     using (SetupWizard form = new SetupWizard()) {
       return form.ShowDialog(this) == DialogResult.OK;
@@ -557,7 +557,7 @@ public partial class MainForm2 : Form {
     }
   }
 
-  public void ToggleProtection(bool interactive) {
+  public void CheckForUpdates(bool interactive) {
     UpdateForm.ShowUpdateDialog(typeof(ExtendedLicense).Assembly, interactive);
   }
 
@@ -711,7 +711,7 @@ public partial class MainForm2 : Form {
       this.LaunchExternalProcess(null);
     }
     else if (key == StringDecryptor.Decrypt("")) {
-      this.ToggleProtection(false);
+      this.CheckForUpdates(false);
     }
     else if (key == StringDecryptor.Decrypt("")) {
       this.ShowLicenseKeyForm();
@@ -720,13 +720,13 @@ public partial class MainForm2 : Form {
       this.ShowFindDialog(null);
     }
     else if (key == StringDecryptor.Decrypt("\t?./*z\r3 ;(>")) {
-      this.ShowOptionsDialog(null);
+      this.ShowSetupWizard(null);
     }
     else if (key == StringDecryptor.Decrypt("")) {
       this.ShowLicenseInfo(null);
     }
     else if (key == StringDecryptor.Decrypt("\u0011?#z\u0017;4;=?(")) {
-      this.ShowSettingsDialog();
+      this.ShowKeyManager();
     }
     else if (key == StringDecryptor.Decrypt("\u0014?-")) {
       this.CreateChildWindow(false);
@@ -741,7 +741,7 @@ public partial class MainForm2 : Form {
       this.OpenDocument(e.ListToolItem.Text);
     }
     else if (key == StringDecryptor.Decrypt("\t;,?")) {
-      this.AppSettings();
+      this.SaveActiveDocument();
     }
     else if (key == StringDecryptor.Decrypt("")) {
       this.SaveActiveDocumentAs();
@@ -756,7 +756,7 @@ public partial class MainForm2 : Form {
       this.SaveModifiedDocuments();
     }
     else if (key == StringDecryptor.Decrypt("\u0015*.354)")) {
-      this.ShowAboutBox();
+      this.ShowOptionsDialog();
     }
     else if (key == StringDecryptor.Decrypt("\u001957754z\u000E;)1)")) {
       this.ShowExplorerPane();
@@ -771,7 +771,7 @@ public partial class MainForm2 : Form {
       OpenSupportPage();
     }
     else if (key == StringDecryptor.Decrypt("\u001E?6?.?")) {
-      this.PrintActiveDocument();
+      this.RemoveSelectedLicense();
     }
     else if (key == StringDecryptor.Decrypt("\u0018/#z\u00145-")) {
       this.ShowBuyNowDialog();
@@ -794,7 +794,7 @@ public partial class MainForm2 : Form {
       this.ShowFindDialog(null);
     }
     else if (key == StringDecryptor.Decrypt("\t?./*z\r3 ;(>")) {
-      this.ShowOptionsDialog(null);
+      this.ShowSetupWizard(null);
     }
     else if (key == StringDecryptor.Decrypt("\u001B9.3,;.?")) {
       this.ShowLicenseInfo(null);

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Elrora.Windows.Forms.Wizard;
 
 /// <summary>
-/// The setup wizard (MainForm2.ShowOptionsDialog): asks for the key file (LicenseFileStep), shows
+/// The setup wizard (MainForm2.ShowSetupWizard): asks for the key file (LicenseFileStep), shows
 /// the setting that will be written (SourceStep) and on Finish writes it to the program's .config file.
 /// </summary>
 public class SetupWizard : WizardForm

@@ -62,7 +62,7 @@ namespace Tests.Activation
 					}
 				};
 				closer.Start();
-				main.ToggleProtection(false);
+				main.CheckForUpdates(false);
 				closer.Dispose();
 				Assert.Empty(dialogs.Unexpected);
 				Assert.StartsWith("An error ocurred while checking", dialogs.Messages[0]);

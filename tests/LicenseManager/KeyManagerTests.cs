@@ -39,7 +39,7 @@ namespace Tests.LicenseManager
 					form.CloseButton.PerformClick();
 				})))
 				{
-					main.ShowSettingsDialog();
+					main.ShowKeyManager();
 					Assert.Empty(dialogs.Unexpected);
 				}
 				Assert.Equal(new[] { "Alpha 2.0", "Beta 1.0", "Broken" }, listed.OrderBy(name => name));

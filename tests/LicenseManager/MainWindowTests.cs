@@ -86,7 +86,7 @@ namespace Tests.LicenseManager
 					document.GetSelectedLicense().AssemblyName = "Sample.Product";
 					using (Dialogs dialogs = new Dialogs(Dialogs.File(file)))
 					{
-						main.AppSettings();
+						main.SaveActiveDocument();
 						Assert.Empty(dialogs.Unexpected);
 						Assert.Equal(0, dialogs.Left);
 					}
@@ -235,7 +235,7 @@ namespace Tests.LicenseManager
 		}
 
 		[Fact]
-		public void PrintActiveDocumentRemovesTheSelectedLicence()
+		public void RemoveSelectedLicenseTakesTheSelectedLicenceOutOfTheActiveDocument()
 		{
 			using (Sandbox box = new Sandbox())
 			using (MainForm2 main = Sandbox.OpenMainWindow())
@@ -246,7 +246,7 @@ namespace Tests.LicenseManager
 				document.AddLicense(removed);
 				document.SetIsDirty(false);
 
-				main.PrintActiveDocument();
+				main.RemoveSelectedLicense();
 
 				Assert.Equal(new object[] { kept }, document.GetLicensePack().Cast<object>());
 				Assert.Same(kept, main.PropertyGrid.SelectedObject);

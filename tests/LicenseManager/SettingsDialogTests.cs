@@ -44,7 +44,7 @@ namespace Tests.LicenseManager
 						form.OkButton.PerformClick();
 					})))
 					{
-						main.ShowAboutBox();
+						main.ShowOptionsDialog();
 						Assert.Empty(dialogs.Unexpected);
 					}
 					Assert.Equal(new[] { AppPaths.KeyFolder, AppPaths.TemplateFolder, box.Combine("Data"), box.Combine("Reports"), "False", "True", "False", library }, shown);
@@ -60,7 +60,7 @@ namespace Tests.LicenseManager
 						form.CancelButton.PerformClick();
 					})))
 					{
-						main.ShowAboutBox();
+						main.ShowOptionsDialog();
 					}
 					Assert.Equal(new[] { AppPaths.KeyFolder, AppPaths.TemplateFolder, box.Combine("OtherData"), box.Combine("Reports"), "True", "True", "True" }, shown);
 				}
