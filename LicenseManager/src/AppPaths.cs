@@ -50,7 +50,7 @@ public class AppPaths
          if(CachedDataFolder != null)
             return CachedDataFolder;
          CachedDataFolder = ConfigSettings.GetSetting(StringDecryptor.Decrypt("\t;,?\u000E5\u001C56>?("), 
-            (string)null, StringDecryptor.Decrypt(""));
+            null, StringDecryptor.Decrypt(""));
          if(CachedDataFolder != null)
             return CachedDataFolder;
          return CachedDataFolder = 
@@ -330,7 +330,7 @@ public class AppPaths
 
    public static string ToolbarLayout()
    {
-      return ConfigSettings.GetSetting("ToolbarLayout", (string)null, StringDecryptor.Decrypt(""));
+      return ConfigSettings.GetSetting("ToolbarLayout", null, StringDecryptor.Decrypt(""));
    }
 
    public static void ToolbarLayout(string layout)
@@ -340,7 +340,7 @@ public class AppPaths
 
    public static string DockLayout()
    {
-      return ConfigSettings.GetSetting("DockLayout", (string)null, StringDecryptor.Decrypt(""));
+      return ConfigSettings.GetSetting("DockLayout", null, StringDecryptor.Decrypt(""));
    }
 
    public static void DockLayout(string layout)
@@ -350,7 +350,7 @@ public class AppPaths
 
    public static string SavedKeys()
    {
-      return ConfigSettings.GetSetting("SavedKeys", (string)null, StringDecryptor.Decrypt(""));
+      return ConfigSettings.GetSetting("SavedKeys", null, StringDecryptor.Decrypt(""));
    }
 
    public static void SavedKeys(string keys)

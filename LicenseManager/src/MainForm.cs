@@ -176,16 +176,16 @@ public class MainForm : System.Windows.Forms.Form {
 																			   upgradeTool});
 		this.ToolbarsManager.Toolbars.AddRange(new Infragistics.Win.UltraWinToolbars.UltraToolbar[] {
 																						   mainToolbar});
-		infoAppearance.Image = ((object)(resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?kt\u00137;=?"))));
+		infoAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?kt\u00137;=?"));
 		infoRootTool.SharedProps.AppearancesSmall.Appearance = infoAppearance;
 		infoRootTool.SharedProps.Caption = StringDecryptor.Decrypt("");
-		deleteAppearance.Image = ((object)(resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?ht\u00137;=?"))));
+		deleteAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?ht\u00137;=?"));
 		deleteRootTool.SharedProps.AppearancesSmall.Appearance = deleteAppearance;
 		deleteRootTool.SharedProps.Caption = StringDecryptor.Decrypt("\u001E?6?.?z\u0011?#)");
-		exportAppearance.Image = ((object)(resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?it\u00137;=?"))));
+		exportAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?it\u00137;=?"));
 		exportRootTool.SharedProps.AppearancesSmall.Appearance = exportAppearance;
 		exportRootTool.SharedProps.Caption = StringDecryptor.Decrypt("\u001F\"*5(.z\n/8639z\u0011?#");
-		upgradeAppearance.Image = ((object)(resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?nt\u00137;=?"))));
+		upgradeAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?nt\u00137;=?"));
 		upgradeRootTool.SharedProps.AppearancesSmall.Appearance = upgradeAppearance;
 		upgradeRootTool.SharedProps.Caption = StringDecryptor.Decrypt("");
 		this.ToolbarsManager.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
@@ -441,7 +441,7 @@ public class MainForm : System.Windows.Forms.Form {
 			XmlElement root = doc.DocumentElement;
 
 			if ( root != null && root.Attributes[StringDecryptor.Decrypt(",?()354")] != null ) {
-				item.SubItems.Add(((XmlNode)root.Attributes[StringDecryptor.Decrypt(",?()354")]).Value);
+				item.SubItems.Add(root.Attributes[StringDecryptor.Decrypt(",?()354")].Value);
 			}
 		}
 
