@@ -29,7 +29,7 @@ public class MainForm3 : System.Windows.Forms.Form
 	internal System.Windows.Forms.ListView FileList;
 	internal System.Windows.Forms.Button AddButton;
 	internal System.Windows.Forms.OpenFileDialog OpenDialog;
-	internal System.Windows.Forms.PictureBox SecondLinkIcon;
+	internal System.Windows.Forms.PictureBox SupportLinkIcon;
 	internal System.Windows.Forms.LinkLabel SupportLink;
 	internal Elrora.Windows.Forms.XPTabPage FilesTab;
 	internal Elrora.Windows.Forms.XPGroupBox InfoGroup;
@@ -46,16 +46,16 @@ public class MainForm3 : System.Windows.Forms.Form
 	internal System.Windows.Forms.TextBox ReportFolderBox;
 	internal System.Windows.Forms.Button KeyFolderBrowseButton;
 	internal System.Windows.Forms.TextBox KeyFolderBox;
-	internal System.Windows.Forms.Label FirstPathLabel;
+	internal System.Windows.Forms.Label KeyFolderLabel;
 	internal System.Windows.Forms.TextBox TemplateFolderBox;
 	internal System.Windows.Forms.Button TemplateFolderBrowseButton;
-	internal System.Windows.Forms.Label SecondPathLabel;
+	internal System.Windows.Forms.Label TemplateFolderLabel;
 	internal System.Windows.Forms.TextBox DataFolderBox;
-	internal System.Windows.Forms.Label ThirdPathLabel;
+	internal System.Windows.Forms.Label DataFolderLabel;
 	internal System.Windows.Forms.Button DataFolderBrowseButton;
-	internal System.Windows.Forms.Label FourthPathLabel;
+	internal System.Windows.Forms.Label ReportFolderLabel;
 	internal System.Windows.Forms.Button ReportFolderBrowseButton;
-	internal System.Windows.Forms.PictureBox FirstLinkIcon;
+	internal System.Windows.Forms.PictureBox ProjectLinkIcon;
 
 	public MainForm3()
 	{
@@ -89,7 +89,7 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.MainTabControl = new System.Windows.Forms.TabControl();
 		this.GeneralTab = new Elrora.Windows.Forms.XPTabPage();
 		this.LinksGroup = new Elrora.Windows.Forms.XPGroupBox();
-		this.FirstLinkIcon = new System.Windows.Forms.PictureBox();
+		this.ProjectLinkIcon = new System.Windows.Forms.PictureBox();
 		this.ProjectLink = new System.Windows.Forms.LinkLabel();
 		this.ClientExceptionsCheck = new Elrora.Windows.Forms.XPCheckBox();
 		this.OptionsGroup = new Elrora.Windows.Forms.XPGroupBox();
@@ -99,17 +99,17 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.ReportFolderBox = new System.Windows.Forms.TextBox();
 		this.KeyFolderBrowseButton = new System.Windows.Forms.Button();
 		this.KeyFolderBox = new System.Windows.Forms.TextBox();
-		this.FirstPathLabel = new System.Windows.Forms.Label();
+		this.KeyFolderLabel = new System.Windows.Forms.Label();
 		this.TemplateFolderBox = new System.Windows.Forms.TextBox();
 		this.TemplateFolderBrowseButton = new System.Windows.Forms.Button();
-		this.SecondPathLabel = new System.Windows.Forms.Label();
+		this.TemplateFolderLabel = new System.Windows.Forms.Label();
 		this.DataFolderBox = new System.Windows.Forms.TextBox();
-		this.ThirdPathLabel = new System.Windows.Forms.Label();
+		this.DataFolderLabel = new System.Windows.Forms.Label();
 		this.DataFolderBrowseButton = new System.Windows.Forms.Button();
-		this.FourthPathLabel = new System.Windows.Forms.Label();
+		this.ReportFolderLabel = new System.Windows.Forms.Label();
 		this.ReportFolderBrowseButton = new System.Windows.Forms.Button();
 		this.FilesTab = new Elrora.Windows.Forms.XPTabPage();
-		this.SecondLinkIcon = new System.Windows.Forms.PictureBox();
+		this.SupportLinkIcon = new System.Windows.Forms.PictureBox();
 		this.SupportLink = new System.Windows.Forms.LinkLabel();
 		this.RemoveButton = new System.Windows.Forms.Button();
 		this.FileList = new System.Windows.Forms.ListView();
@@ -159,7 +159,7 @@ public class MainForm3 : System.Windows.Forms.Form
 		// 
 		// LinksGroup
 		// 
-		this.LinksGroup.Controls.Add(this.FirstLinkIcon);
+		this.LinksGroup.Controls.Add(this.ProjectLinkIcon);
 		this.LinksGroup.Controls.Add(this.ProjectLink);
 		this.LinksGroup.Controls.Add(this.ClientExceptionsCheck);
 		this.LinksGroup.Location = new System.Drawing.Point(16, 136);
@@ -169,14 +169,14 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.LinksGroup.TabStop = false;
 		this.LinksGroup.Text = StringDecryptor.Decrypt("\u001639?4)?");
 		// 
-		// FirstLinkIcon
+		// ProjectLinkIcon
 		// 
-		this.FirstLinkIcon.BackColor = System.Drawing.Color.Transparent;
-		this.FirstLinkIcon.Location = new System.Drawing.Point(32, 48);
-		this.FirstLinkIcon.Name = StringDecryptor.Decrypt("\u00056341\u0013954");
-		this.FirstLinkIcon.Size = new System.Drawing.Size(16, 16);
-		this.FirstLinkIcon.TabIndex = 5;
-		this.FirstLinkIcon.TabStop = false;
+		this.ProjectLinkIcon.BackColor = System.Drawing.Color.Transparent;
+		this.ProjectLinkIcon.Location = new System.Drawing.Point(32, 48);
+		this.ProjectLinkIcon.Name = StringDecryptor.Decrypt("\u00056341\u0013954");
+		this.ProjectLinkIcon.Size = new System.Drawing.Size(16, 16);
+		this.ProjectLinkIcon.TabIndex = 5;
+		this.ProjectLinkIcon.TabStop = false;
 		// 
 		// ProjectLink
 		// 
@@ -230,14 +230,14 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.PathsTab.Controls.Add(this.ReportFolderBox);
 		this.PathsTab.Controls.Add(this.KeyFolderBrowseButton);
 		this.PathsTab.Controls.Add(this.KeyFolderBox);
-		this.PathsTab.Controls.Add(this.FirstPathLabel);
+		this.PathsTab.Controls.Add(this.KeyFolderLabel);
 		this.PathsTab.Controls.Add(this.TemplateFolderBox);
 		this.PathsTab.Controls.Add(this.TemplateFolderBrowseButton);
-		this.PathsTab.Controls.Add(this.SecondPathLabel);
+		this.PathsTab.Controls.Add(this.TemplateFolderLabel);
 		this.PathsTab.Controls.Add(this.DataFolderBox);
-		this.PathsTab.Controls.Add(this.ThirdPathLabel);
+		this.PathsTab.Controls.Add(this.DataFolderLabel);
 		this.PathsTab.Controls.Add(this.DataFolderBrowseButton);
-		this.PathsTab.Controls.Add(this.FourthPathLabel);
+		this.PathsTab.Controls.Add(this.ReportFolderLabel);
 		this.PathsTab.Controls.Add(this.ReportFolderBrowseButton);
 		this.PathsTab.Location = new System.Drawing.Point(4, 22);
 		this.PathsTab.Name = StringDecryptor.Decrypt("\u0005<56>?()\u000E;8");
@@ -273,14 +273,14 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.KeyFolderBox.TabIndex = 10;
 		this.KeyFolderBox.Text = "";
 		// 
-		// FirstPathLabel
+		// KeyFolderLabel
 		// 
-		this.FirstPathLabel.BackColor = System.Drawing.Color.Transparent;
-		this.FirstPathLabel.Location = new System.Drawing.Point(16, 24);
-		this.FirstPathLabel.Name = "me";
-		this.FirstPathLabel.TabIndex = 9;
-		this.FirstPathLabel.Text = StringDecryptor.Decrypt("|\u0011?#)");
-		this.FirstPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		this.KeyFolderLabel.BackColor = System.Drawing.Color.Transparent;
+		this.KeyFolderLabel.Location = new System.Drawing.Point(16, 24);
+		this.KeyFolderLabel.Name = "me";
+		this.KeyFolderLabel.TabIndex = 9;
+		this.KeyFolderLabel.Text = StringDecryptor.Decrypt("|\u0011?#)");
+		this.KeyFolderLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		// 
 		// TemplateFolderBox
 		// 
@@ -301,14 +301,14 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.TemplateFolderBrowseButton.Text = StringDecryptor.Decrypt("ttt");
 		this.TemplateFolderBrowseButton.Click += new System.EventHandler(this.TemplateFolderBrowseButtonClick);
 		// 
-		// SecondPathLabel
+		// TemplateFolderLabel
 		// 
-		this.SecondPathLabel.BackColor = System.Drawing.Color.Transparent;
-		this.SecondPathLabel.Location = new System.Drawing.Point(16, 56);
-		this.SecondPathLabel.Name = "mh";
-		this.SecondPathLabel.TabIndex = 12;
-		this.SecondPathLabel.Text = StringDecryptor.Decrypt("|\u000E?7*6;.?)");
-		this.SecondPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		this.TemplateFolderLabel.BackColor = System.Drawing.Color.Transparent;
+		this.TemplateFolderLabel.Location = new System.Drawing.Point(16, 56);
+		this.TemplateFolderLabel.Name = "mh";
+		this.TemplateFolderLabel.TabIndex = 12;
+		this.TemplateFolderLabel.Text = StringDecryptor.Decrypt("|\u000E?7*6;.?)");
+		this.TemplateFolderLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		// 
 		// DataFolderBox
 		// 
@@ -319,14 +319,14 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.DataFolderBox.TabIndex = 18;
 		this.DataFolderBox.Text = "";
 		// 
-		// ThirdPathLabel
+		// DataFolderLabel
 		// 
-		this.ThirdPathLabel.BackColor = System.Drawing.Color.Transparent;
-		this.ThirdPathLabel.Location = new System.Drawing.Point(16, 88);
-		this.ThirdPathLabel.Name = "mj";
-		this.ThirdPathLabel.TabIndex = 15;
-		this.ThirdPathLabel.Text = StringDecryptor.Decrypt("|\t;,?z\u000E5");
-		this.ThirdPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		this.DataFolderLabel.BackColor = System.Drawing.Color.Transparent;
+		this.DataFolderLabel.Location = new System.Drawing.Point(16, 88);
+		this.DataFolderLabel.Name = "mj";
+		this.DataFolderLabel.TabIndex = 15;
+		this.DataFolderLabel.Text = StringDecryptor.Decrypt("|\t;,?z\u000E5");
+		this.DataFolderLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		// 
 		// DataFolderBrowseButton
 		// 
@@ -338,14 +338,14 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.DataFolderBrowseButton.Text = StringDecryptor.Decrypt("ttt");
 		this.DataFolderBrowseButton.Click += new System.EventHandler(this.DataFolderBrowseButtonClick);
 		// 
-		// FourthPathLabel
+		// ReportFolderLabel
 		// 
-		this.FourthPathLabel.BackColor = System.Drawing.Color.Transparent;
-		this.FourthPathLabel.Location = new System.Drawing.Point(16, 120);
-		this.FourthPathLabel.Name = "ml";
-		this.FourthPathLabel.TabIndex = 16;
-		this.FourthPathLabel.Text = StringDecryptor.Decrypt("|\u0018;91/*");
-		this.FourthPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+		this.ReportFolderLabel.BackColor = System.Drawing.Color.Transparent;
+		this.ReportFolderLabel.Location = new System.Drawing.Point(16, 120);
+		this.ReportFolderLabel.Name = "ml";
+		this.ReportFolderLabel.TabIndex = 16;
+		this.ReportFolderLabel.Text = StringDecryptor.Decrypt("|\u0018;91/*");
+		this.ReportFolderLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		// 
 		// ReportFolderBrowseButton
 		// 
@@ -359,7 +359,7 @@ public class MainForm3 : System.Windows.Forms.Form
 		// 
 		// FilesTab
 		// 
-		this.FilesTab.Controls.Add(this.SecondLinkIcon);
+		this.FilesTab.Controls.Add(this.SupportLinkIcon);
 		this.FilesTab.Controls.Add(this.SupportLink);
 		this.FilesTab.Controls.Add(this.RemoveButton);
 		this.FilesTab.Controls.Add(this.FileList);
@@ -372,14 +372,14 @@ public class MainForm3 : System.Windows.Forms.Form
 		this.FilesTab.TabIndex = 1;
 		this.FilesTab.Text = "";
 		// 
-		// SecondLinkIcon
+		// SupportLinkIcon
 		// 
-		this.SecondLinkIcon.BackColor = System.Drawing.Color.Transparent;
-		this.SecondLinkIcon.Location = new System.Drawing.Point(16, 232);
-		this.SecondLinkIcon.Name = StringDecryptor.Decrypt("\u00056341\u0013954h");
-		this.SecondLinkIcon.Size = new System.Drawing.Size(16, 16);
-		this.SecondLinkIcon.TabIndex = 6;
-		this.SecondLinkIcon.TabStop = false;
+		this.SupportLinkIcon.BackColor = System.Drawing.Color.Transparent;
+		this.SupportLinkIcon.Location = new System.Drawing.Point(16, 232);
+		this.SupportLinkIcon.Name = StringDecryptor.Decrypt("\u00056341\u0013954h");
+		this.SupportLinkIcon.Size = new System.Drawing.Size(16, 16);
+		this.SupportLinkIcon.TabIndex = 6;
+		this.SupportLinkIcon.TabStop = false;
 		// 
 		// SupportLink
 		// 
@@ -562,8 +562,8 @@ public class MainForm3 : System.Windows.Forms.Form
 	{
 		base.OnLoad(e);
 
-		FirstLinkIcon.Image = ImageStrip.Frame40();
-		SecondLinkIcon.Image = ImageStrip.Frame40();
+		ProjectLinkIcon.Image = ImageStrip.Frame40();
+		SupportLinkIcon.Image = ImageStrip.Frame40();
 		
 		KeyFolderBox.Text = AppPaths.KeyFolder;
 		TemplateFolderBox.Text = AppPaths.TemplateFolder;
