@@ -132,8 +132,8 @@ public partial class MainForm2 : Form {
     Infragistics.Win.UltraWinToolbars.ButtonTool toolsMenuItem1 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt(""));
     Infragistics.Win.UltraWinToolbars.ButtonTool toolsMenuWizard = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\t?./*z\r3 ;(>"));
     Infragistics.Win.UltraWinToolbars.ButtonTool toolsMenuItem3 = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt(""));
-    Infragistics.Win.UltraWinToolbars.ButtonTool toolsMenuSettings = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0011?#z\u0017;4;=?("));
-    Infragistics.Win.UltraWinToolbars.ButtonTool toolsMenuAboutBox = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0015*.354)"));
+    Infragistics.Win.UltraWinToolbars.ButtonTool toolsMenuKeyManager = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0011?#z\u0017;4;=?("));
+    Infragistics.Win.UltraWinToolbars.ButtonTool toolsMenuOptions = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0015*.354)"));
     Infragistics.Win.UltraWinToolbars.PopupMenuTool windowsMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecryptor.Decrypt("\r34>5-)"));
     Infragistics.Win.UltraWinToolbars.MdiWindowListTool windowsMenuList = new Infragistics.Win.UltraWinToolbars.MdiWindowListTool(StringDecryptor.Decrypt("\r34>5-\u00163)."));
     Infragistics.Win.UltraWinToolbars.PopupMenuTool helpMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecryptor.Decrypt("\u0012?6*"));
@@ -157,8 +157,8 @@ public partial class MainForm2 : Form {
     Infragistics.Win.Appearance toolsTool1Appearance = new Infragistics.Win.Appearance();
     Infragistics.Win.UltraWinToolbars.ButtonTool wizardTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\t?./*z\r3 ;(>"));
     Infragistics.Win.Appearance wizardAppearance = new Infragistics.Win.Appearance();
-    Infragistics.Win.UltraWinToolbars.ButtonTool settingsTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0011?#z\u0017;4;=?("));
-    Infragistics.Win.Appearance settingsAppearance = new Infragistics.Win.Appearance();
+    Infragistics.Win.UltraWinToolbars.ButtonTool keyManagerTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0011?#z\u0017;4;=?("));
+    Infragistics.Win.Appearance keyManagerAppearance = new Infragistics.Win.Appearance();
     Infragistics.Win.UltraWinToolbars.ButtonTool newTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0014?-"));
     Infragistics.Win.Appearance newLargeAppearance = new Infragistics.Win.Appearance();
     Infragistics.Win.Appearance newSmallAppearance = new Infragistics.Win.Appearance();
@@ -174,8 +174,8 @@ public partial class MainForm2 : Form {
     Infragistics.Win.UltraWinToolbars.ButtonTool closeAllTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u001965)?z\u001B66"));
     Infragistics.Win.UltraWinToolbars.ButtonTool saveAllTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\t;,?z\u001B66"));
     Infragistics.Win.Appearance saveAllAppearance = new Infragistics.Win.Appearance();
-    Infragistics.Win.UltraWinToolbars.ButtonTool aboutBoxTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0015*.354)"));
-    Infragistics.Win.Appearance aboutBoxAppearance = new Infragistics.Win.Appearance();
+    Infragistics.Win.UltraWinToolbars.ButtonTool optionsTool = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0015*.354)"));
+    Infragistics.Win.Appearance optionsAppearance = new Infragistics.Win.Appearance();
     Infragistics.Win.UltraWinToolbars.PopupMenuTool viewMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool(StringDecryptor.Decrypt("\u000C3?-"));
     Infragistics.Win.UltraWinToolbars.ButtonTool viewMenuExplorer = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u001957754z\u000E;)1)"));
     Infragistics.Win.UltraWinToolbars.ButtonTool viewMenuDocument = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u001954.?\".z\u0012?6*"));
@@ -622,14 +622,14 @@ public partial class MainForm2 : Form {
     toolsMenu.SharedProps.Caption = StringDecryptor.Decrypt("|\u000E556)");
     toolsMenu.SharedProps.Category = StringDecryptor.Decrypt("\u000E556)");
     toolsMenu.SharedProps.MergeOrder = 6;
-    toolsMenuSettings.InstanceProps.IsFirstInGroup = true;
-    toolsMenuAboutBox.InstanceProps.IsFirstInGroup = true;
+    toolsMenuKeyManager.InstanceProps.IsFirstInGroup = true;
+    toolsMenuOptions.InstanceProps.IsFirstInGroup = true;
     toolsMenu.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
           toolsMenuItem1,
           toolsMenuWizard,
           toolsMenuItem3,
-          toolsMenuSettings,
-          toolsMenuAboutBox});
+          toolsMenuKeyManager,
+          toolsMenuOptions});
     windowsMenu.SharedProps.Caption = StringDecryptor.Decrypt("|\r34>5-)");
     windowsMenu.SharedProps.Category = StringDecryptor.Decrypt("\r34>5-)");
     windowsMenu.SharedProps.MergeOrder = 10;
@@ -680,10 +680,10 @@ public partial class MainForm2 : Form {
     wizardTool.SharedProps.AppearancesSmall.Appearance = wizardAppearance;
     wizardTool.SharedProps.Caption = StringDecryptor.Decrypt("");
     wizardTool.SharedProps.Category = StringDecryptor.Decrypt("\u000E556)");
-    settingsAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?hkt\u00137;=?"));
-    settingsTool.SharedProps.AppearancesSmall.Appearance = settingsAppearance;
-    settingsTool.SharedProps.Caption = StringDecryptor.Decrypt("|\u0011?#z\u0017;4;=?(");
-    settingsTool.SharedProps.Category = StringDecryptor.Decrypt("\u000E556)");
+    keyManagerAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?hkt\u00137;=?"));
+    keyManagerTool.SharedProps.AppearancesSmall.Appearance = keyManagerAppearance;
+    keyManagerTool.SharedProps.Caption = StringDecryptor.Decrypt("|\u0011?#z\u0017;4;=?(");
+    keyManagerTool.SharedProps.Category = StringDecryptor.Decrypt("\u000E556)");
     newLargeAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?hht\u00137;=?"));
     newTool.SharedProps.AppearancesLarge.Appearance = newLargeAppearance;
     newSmallAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?hit\u00137;=?"));
@@ -725,10 +725,10 @@ public partial class MainForm2 : Form {
     saveAllTool.SharedProps.Category = StringDecryptor.Decrypt("\u001C36?");
     saveAllTool.SharedProps.MergeOrder = 10;
     saveAllTool.SharedProps.Shortcut = System.Windows.Forms.Shortcut.CtrlShiftS;
-    aboutBoxAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?hbt\u00137;=?"));
-    aboutBoxTool.SharedProps.AppearancesSmall.Appearance = aboutBoxAppearance;
-    aboutBoxTool.SharedProps.Caption = StringDecryptor.Decrypt("|\u0015*.354)ttt");
-    aboutBoxTool.SharedProps.Category = StringDecryptor.Decrypt("\u000E556)");
+    optionsAppearance.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?hbt\u00137;=?"));
+    optionsTool.SharedProps.AppearancesSmall.Appearance = optionsAppearance;
+    optionsTool.SharedProps.Caption = StringDecryptor.Decrypt("|\u0015*.354)ttt");
+    optionsTool.SharedProps.Category = StringDecryptor.Decrypt("\u000E556)");
     viewMenu.SharedProps.Caption = StringDecryptor.Decrypt("|\u000C3?-");
     viewMenu.SharedProps.Category = StringDecryptor.Decrypt("\u000C3?-");
     viewMenu.SharedProps.MergeOrder = 5;
@@ -780,7 +780,7 @@ public partial class MainForm2 : Form {
           windowListTool,
           toolsTool1,
           wizardTool,
-          settingsTool,
+          keyManagerTool,
           newTool,
           fileTool1,
           openTool,
@@ -790,7 +790,7 @@ public partial class MainForm2 : Form {
           closeTool,
           closeAllTool,
           saveAllTool,
-          aboutBoxTool,
+          optionsTool,
           viewMenu,
           explorerPaneTool,
           documentPaneTool,
