@@ -50,40 +50,40 @@ public class BrowserForm : System.Windows.Forms.Form {
 		editorResources = new System.Resources.ResourceManager(typeof(BrowserForm));
 		Infragistics.Win.UltraWinToolbars.UltraToolbar toolBarManagerTop;
 		toolBarManagerTop = new Infragistics.Win.UltraWinToolbars.UltraToolbar(StringDecryptor.Decrypt("\u0018(5-)?("));
-		Infragistics.Win.UltraWinToolbars.ButtonTool SearchButton;
-		SearchButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0018;91"));
-		Infragistics.Win.UltraWinToolbars.ButtonTool SaveButton;
-		SaveButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u001C5(-;(>"));
 		Infragistics.Win.UltraWinToolbars.ButtonTool BackButton;
-		BackButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\t.5*"));
+		BackButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0018;91"));
 		Infragistics.Win.UltraWinToolbars.ButtonTool ForwardButton;
-		ForwardButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0008?<(?)2"));
-		Infragistics.Win.UltraWinToolbars.ButtonTool TopButton;
-		TopButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\n(34."));
-		Infragistics.Win.UltraWinToolbars.TextBoxTool URILabelControl;
-		URILabelControl = new Infragistics.Win.UltraWinToolbars.TextBoxTool(StringDecryptor.Decrypt("\u001B>>(?))"));
-		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_SearchButton;
-		ToolBarManagerTop_SearchButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0018;91"));
+		ForwardButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u001C5(-;(>"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool StopButton;
+		StopButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\t.5*"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool RefreshButton;
+		RefreshButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0008?<(?)2"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool PrintButton;
+		PrintButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\n(34."));
+		Infragistics.Win.UltraWinToolbars.TextBoxTool AddressBox;
+		AddressBox = new Infragistics.Win.UltraWinToolbars.TextBoxTool(StringDecryptor.Decrypt("\u001B>>(?))"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_BackButton;
+		ToolBarManagerTop_BackButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0018;91"));
 		Infragistics.Win.Appearance appearance40;
 		appearance40 = new Infragistics.Win.Appearance();
-		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_SaveButton;
-		ToolBarManagerTop_SaveButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u001C5(-;(>"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_ForwardButton;
+		ToolBarManagerTop_ForwardButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u001C5(-;(>"));
 		Infragistics.Win.Appearance appearance41;
 		appearance41 = new Infragistics.Win.Appearance();
-		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_BackButton;
-		ToolBarManagerTop_BackButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\t.5*"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_StopButton;
+		ToolBarManagerTop_StopButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\t.5*"));
 		Infragistics.Win.Appearance appearance42;
 		appearance42 = new Infragistics.Win.Appearance();
-		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_ForwardButton;
-		ToolBarManagerTop_ForwardButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0008?<(?)2"));
+		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_RefreshButton;
+		ToolBarManagerTop_RefreshButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\u0008?<(?)2"));
 		Infragistics.Win.Appearance appearance43;
 		appearance43 = new Infragistics.Win.Appearance();
-		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_TopButton;
-		ToolBarManagerTop_TopButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\n(34."));
+		Infragistics.Win.UltraWinToolbars.ButtonTool ToolBarManagerTop_PrintButton;
+		ToolBarManagerTop_PrintButton = new Infragistics.Win.UltraWinToolbars.ButtonTool(StringDecryptor.Decrypt("\n(34."));
 		Infragistics.Win.Appearance appearance44;
 		appearance44 = new Infragistics.Win.Appearance();
-		Infragistics.Win.UltraWinToolbars.TextBoxTool ToolBarManagerTop_URILabelControl;
-		ToolBarManagerTop_URILabelControl = new Infragistics.Win.UltraWinToolbars.TextBoxTool(StringDecryptor.Decrypt("\u001B>>(?))"));
+		Infragistics.Win.UltraWinToolbars.TextBoxTool ToolBarManagerTop_AddressBox;
+		ToolBarManagerTop_AddressBox = new Infragistics.Win.UltraWinToolbars.TextBoxTool(StringDecryptor.Decrypt("\u001B>>(?))"));
 		Browser = new WebBrowserHost();
 		ToolbarsManager = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager(Components);
 		DockLeft = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
@@ -111,43 +111,43 @@ public class BrowserForm : System.Windows.Forms.Form {
 		toolBarManagerTop.DockedColumn = 0;
 		toolBarManagerTop.DockedRow = 0;
 		toolBarManagerTop.Text = StringDecryptor.Decrypt("\u0018(5-)?(");
-		TopButton.InstanceProps.IsFirstInGroup = true;
-		URILabelControl.InstanceProps.IsFirstInGroup = true;
+		PrintButton.InstanceProps.IsFirstInGroup = true;
+		AddressBox.InstanceProps.IsFirstInGroup = true;
 		toolBarManagerTop.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
-            SearchButton,
-            SaveButton,
             BackButton,
             ForwardButton,
-            TopButton,
-            URILabelControl});
+            StopButton,
+            RefreshButton,
+            PrintButton,
+            AddressBox});
 		this.ToolbarsManager.Toolbars.AddRange(new Infragistics.Win.UltraWinToolbars.UltraToolbar[] {
             toolBarManagerTop});
 		appearance40.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?kt\u00137;=?"));
-		ToolBarManagerTop_SearchButton.SharedProps.AppearancesSmall.Appearance = appearance40;
-		ToolBarManagerTop_SearchButton.SharedProps.Caption = StringDecryptor.Decrypt("|\u0018;91");
+		ToolBarManagerTop_BackButton.SharedProps.AppearancesSmall.Appearance = appearance40;
+		ToolBarManagerTop_BackButton.SharedProps.Caption = StringDecryptor.Decrypt("|\u0018;91");
 		appearance41.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?ht\u00137;=?"));
-		ToolBarManagerTop_SaveButton.SharedProps.AppearancesSmall.Appearance = appearance41;
-		ToolBarManagerTop_SaveButton.SharedProps.Caption = StringDecryptor.Decrypt("\u001C5(-;(>");
+		ToolBarManagerTop_ForwardButton.SharedProps.AppearancesSmall.Appearance = appearance41;
+		ToolBarManagerTop_ForwardButton.SharedProps.Caption = StringDecryptor.Decrypt("\u001C5(-;(>");
 		appearance42.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?it\u00137;=?"));
-		ToolBarManagerTop_BackButton.SharedProps.AppearancesSmall.Appearance = appearance42;
-		ToolBarManagerTop_BackButton.SharedProps.Caption = StringDecryptor.Decrypt("\t.5*");
+		ToolBarManagerTop_StopButton.SharedProps.AppearancesSmall.Appearance = appearance42;
+		ToolBarManagerTop_StopButton.SharedProps.Caption = StringDecryptor.Decrypt("\t.5*");
 		appearance43.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?nt\u00137;=?"));
-		ToolBarManagerTop_ForwardButton.SharedProps.AppearancesSmall.Appearance = appearance43;
-		ToolBarManagerTop_ForwardButton.SharedProps.Caption = StringDecryptor.Decrypt("\u0008?<(?)2");
+		ToolBarManagerTop_RefreshButton.SharedProps.AppearancesSmall.Appearance = appearance43;
+		ToolBarManagerTop_RefreshButton.SharedProps.Caption = StringDecryptor.Decrypt("\u0008?<(?)2");
 		appearance44.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?ot\u00137;=?"));
-		ToolBarManagerTop_TopButton.SharedProps.AppearancesSmall.Appearance = appearance44;
-		ToolBarManagerTop_TopButton.SharedProps.Caption = StringDecryptor.Decrypt("\n(34.");
-		ToolBarManagerTop_URILabelControl.SharedProps.Caption = StringDecryptor.Decrypt("\u001B>>(?))");
-		ToolBarManagerTop_URILabelControl.SharedProps.MinWidth = 300;
-		ToolBarManagerTop_URILabelControl.SharedProps.Spring = true;
-		ToolBarManagerTop_URILabelControl.SharedProps.Width = 300;
+		ToolBarManagerTop_PrintButton.SharedProps.AppearancesSmall.Appearance = appearance44;
+		ToolBarManagerTop_PrintButton.SharedProps.Caption = StringDecryptor.Decrypt("\n(34.");
+		ToolBarManagerTop_AddressBox.SharedProps.Caption = StringDecryptor.Decrypt("\u001B>>(?))");
+		ToolBarManagerTop_AddressBox.SharedProps.MinWidth = 300;
+		ToolBarManagerTop_AddressBox.SharedProps.Spring = true;
+		ToolBarManagerTop_AddressBox.SharedProps.Width = 300;
 		this.ToolbarsManager.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
-            ToolBarManagerTop_SearchButton,
-            ToolBarManagerTop_SaveButton,
             ToolBarManagerTop_BackButton,
             ToolBarManagerTop_ForwardButton,
-            ToolBarManagerTop_TopButton,
-            ToolBarManagerTop_URILabelControl});
+            ToolBarManagerTop_StopButton,
+            ToolBarManagerTop_RefreshButton,
+            ToolBarManagerTop_PrintButton,
+            ToolBarManagerTop_AddressBox});
 		this.ToolbarsManager.ToolClick += new Infragistics.Win.UltraWinToolbars.ToolClickEventHandler(this.HandleToolClick);
 		this.DockLeft.BackColor = System.Drawing.Color.FromArgb((byte)215, (byte)215, (byte)229);
 		this.DockLeft.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
@@ -338,8 +338,8 @@ public class BrowserForm : System.Windows.Forms.Form {
 	}
 
 	internal void HandleAddressChanged(object A_0, WebBrowserHost.NavigateCompleteArgs obj) {
-		Infragistics.Win.UltraWinToolbars.TextBoxTool toolBarManagerTop_URILabelControl = (this.ToolbarsManager.Tools[StringDecryptor.Decrypt("\u001B>>(?))")] as Infragistics.Win.UltraWinToolbars.TextBoxTool);
-		toolBarManagerTop_URILabelControl.Text = this.Url;
+		Infragistics.Win.UltraWinToolbars.TextBoxTool toolBarManagerTop_AddressBox = (this.ToolbarsManager.Tools[StringDecryptor.Decrypt("\u001B>>(?))")] as Infragistics.Win.UltraWinToolbars.TextBoxTool);
+		toolBarManagerTop_AddressBox.Text = this.Url;
 	}
 
 	internal void HandleCommandStatusChanged(object A_0, WebBrowserHost.CommandStateArgs obj) {
