@@ -268,14 +268,14 @@ public class BrowserForm : System.Windows.Forms.Form {
             System.Windows.Forms.Application.DoEvents();
         }
 
-        public void Print()
+        public void Reload()
         {
             object Level = 1;
             this.Browser.RefreshPage(ref Level);
             System.Windows.Forms.Application.DoEvents();
         }
 
-        public void CopySelection()
+        public void Print()
         {
             object Nothing = null;
             object Nothing_2 = null;
@@ -306,11 +306,11 @@ public class BrowserForm : System.Windows.Forms.Form {
             }
             else if (key == StringDecryptor.Decrypt("\u0008?<(?)2"))
             {
-                this.Print();
+                this.Reload();
             }
             else if (key == StringDecryptor.Decrypt("\n(34."))
             {
-                this.CopySelection();
+                this.Print();
             }
         }
 
