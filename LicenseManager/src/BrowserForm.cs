@@ -200,8 +200,8 @@ public class BrowserForm : System.Windows.Forms.Form {
 		}
 	}
 
-	public void Navigate(string e) {
-		this.Browser.NavigateToUrl(e);
+	public void Navigate(string url) {
+		this.Browser.NavigateToUrl(url);
 	}
 
 	protected override void OnLoad(System.EventArgs e) {
@@ -284,9 +284,9 @@ public class BrowserForm : System.Windows.Forms.Form {
            );
         }
 
-        internal void HandleToolClick(object A_0, Infragistics.Win.UltraWinToolbars.ToolClickEventArgs A_1)
+        internal void HandleToolClick(object sender, Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e)
         {
-            string key = A_1.Tool.Key;
+            string key = e.Tool.Key;
             if (key == null)
             {
                 return;
@@ -314,41 +314,40 @@ public class BrowserForm : System.Windows.Forms.Form {
             }
         }
 
-	internal void HandleProgressChanged(object A_0, WebBrowserHost.ProgressArgs obj) {
-		this.ProgressValue = obj.Progress;
-		this.ProgressMax = obj.ProgressMax;
+	internal void HandleProgressChanged(object sender, WebBrowserHost.ProgressArgs e) {
+		this.ProgressValue = e.Progress;
+		this.ProgressMax = e.ProgressMax;
 
 		if ((object)this.ParentWindow != null && ((object)this.ParentWindow.ActiveMdiChild == (object)this)) {
-			this.ParentWindow.SetProgress(0, obj.ProgressMax, obj.Progress);
+			this.ParentWindow.SetProgress(0, e.ProgressMax, e.Progress);
 		}
 	}
 
-	internal void HandleBusyChanged(object A_0, WebBrowserHost.SecureLockIconArgs obj) {
-		this.IsBusy = !(obj.LockIcon == 0);
+	internal void HandleBusyChanged(object sender, WebBrowserHost.SecureLockIconArgs e) {
+		this.IsBusy = e.LockIcon != 0;
 
 		if ((object)this.ParentWindow == null || ((object)this.ParentWindow.ActiveMdiChild != (object)this)) {
 			return;
 		}
 
-		this.ParentWindow.ShowWaitImage(!(obj.LockIcon == 0));
+		this.ParentWindow.ShowWaitImage(e.LockIcon != 0);
 	}
 
-	internal void HandleTitleChanged(object A_0, WebBrowserHost.TitleArgs obj) {
-		this.Text = obj.Text;
+	internal void HandleTitleChanged(object sender, WebBrowserHost.TitleArgs e) {
+		this.Text = e.Text;
 	}
 
-	internal void HandleAddressChanged(object A_0, WebBrowserHost.NavigateCompleteArgs obj) {
-		Infragistics.Win.UltraWinToolbars.TextBoxTool toolBarManagerTop_AddressBox = (this.ToolbarsManager.Tools[StringDecryptor.Decrypt("\u001B>>(?))")] as Infragistics.Win.UltraWinToolbars.TextBoxTool);
-		toolBarManagerTop_AddressBox.Text = this.Url;
+	internal void HandleAddressChanged(object sender, WebBrowserHost.NavigateCompleteArgs e) {
+		(this.ToolbarsManager.Tools[StringDecryptor.Decrypt("\u001B>>(?))")] as Infragistics.Win.UltraWinToolbars.TextBoxTool).Text = this.Url;
 	}
 
-	internal void HandleCommandStatusChanged(object A_0, WebBrowserHost.CommandStateArgs obj) {
-		switch (obj.Command) {
+	internal void HandleCommandStatusChanged(object sender, WebBrowserHost.CommandStateArgs e) {
+		switch (e.Command) {
 			case 1:
-				this.ToolbarsManager.Tools[StringDecryptor.Decrypt("\u001C5(-;(>")].SharedProps.Enabled = obj.Enabled;
+				this.ToolbarsManager.Tools[StringDecryptor.Decrypt("\u001C5(-;(>")].SharedProps.Enabled = e.Enabled;
 				break;
 			case 2:
-				this.ToolbarsManager.Tools[StringDecryptor.Decrypt("\u0018;91")].SharedProps.Enabled = obj.Enabled;
+				this.ToolbarsManager.Tools[StringDecryptor.Decrypt("\u0018;91")].SharedProps.Enabled = e.Enabled;
 				break;
 		}
 	}
