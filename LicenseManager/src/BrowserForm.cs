@@ -37,7 +37,7 @@ public class BrowserForm : System.Windows.Forms.Form {
 
 	protected override void Dispose(bool disposing) {
 		if (disposing) {
-			if ((object)Components != null) {
+			if (Components != null) {
 				Components.Dispose();
 			}
 		}
@@ -216,7 +216,7 @@ public class BrowserForm : System.Windows.Forms.Form {
 			this.InitialUrl = null;
 		}
 
-		if ((object)this.ParentWindow != null) {
+		if (this.ParentWindow != null) {
 			this.ParentWindow.SetProgress(0, this.ProgressMax, this.ProgressValue);
 			this.ParentWindow.ShowWaitImage(this.IsBusy);
 		}
@@ -224,7 +224,7 @@ public class BrowserForm : System.Windows.Forms.Form {
 
 	protected override void OnDeactivate(System.EventArgs e) {
 		base.OnDeactivate(e);
-		if ((object)this.ParentWindow != null) {
+		if (this.ParentWindow != null) {
 			this.ParentWindow.SetProgress(0, 0, 0);
 			this.ParentWindow.ShowWaitImage(false);
 		}
@@ -233,7 +233,7 @@ public class BrowserForm : System.Windows.Forms.Form {
 	protected override void OnClosing(System.ComponentModel.CancelEventArgs e) {
 		base.OnClosing(e);
 
-		if ((object)this.ParentWindow != null && (object)this.ParentWindow.ActiveMdiChild == (object)this) {
+		if (this.ParentWindow != null && this.ParentWindow.ActiveMdiChild == this) {
 			this.ParentWindow.SetProgress(0, 0, 0);
 		}
 	}
@@ -318,7 +318,7 @@ public class BrowserForm : System.Windows.Forms.Form {
 		this.ProgressValue = e.Progress;
 		this.ProgressMax = e.ProgressMax;
 
-		if ((object)this.ParentWindow != null && ((object)this.ParentWindow.ActiveMdiChild == (object)this)) {
+		if (this.ParentWindow != null && (this.ParentWindow.ActiveMdiChild == this)) {
 			this.ParentWindow.SetProgress(0, e.ProgressMax, e.Progress);
 		}
 	}
@@ -326,7 +326,7 @@ public class BrowserForm : System.Windows.Forms.Form {
 	internal void HandleBusyChanged(object sender, WebBrowserHost.SecureLockIconArgs e) {
 		this.IsBusy = e.LockIcon != 0;
 
-		if ((object)this.ParentWindow == null || ((object)this.ParentWindow.ActiveMdiChild != (object)this)) {
+		if (this.ParentWindow == null || (this.ParentWindow.ActiveMdiChild != this)) {
 			return;
 		}
 
