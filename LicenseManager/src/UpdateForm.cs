@@ -455,28 +455,28 @@ internal partial class UpdateForm : System.Windows.Forms.Form
 				ticksElapsed = DateTime.Now.Ticks - startTicks;
 
 				// Calculate how many milliseconds it will be until we're done
-				int ticksRemaining = (int)((double)ticksElapsed / (double)downloadedSize * ((double)Response.ContentLength - (double)downloadedSize) / TimeSpan.TicksPerMillisecond);
+				int millisecondsRemaining = (int)((double)ticksElapsed / (double)downloadedSize * ((double)Response.ContentLength - (double)downloadedSize) / TimeSpan.TicksPerMillisecond);
 
 				// Set some text
 				string s = null;
-				if (ticksRemaining == 0)
+				if (millisecondsRemaining == 0)
 				{
 					s = "Finishing now";
 				}
-				else if (ticksRemaining < 60 * 1000L)
+				else if (millisecondsRemaining < 60 * 1000L)
 				{
-					s = string.Format(CultureInfo.InvariantCulture, "{0} seconds remaining", ticksRemaining / 1000);
+					s = string.Format(CultureInfo.InvariantCulture, "{0} seconds remaining", millisecondsRemaining / 1000);
 				}
-				else if (ticksRemaining < 60 * 60 * 1000L)
+				else if (millisecondsRemaining < 60 * 60 * 1000L)
 				{
-					s = string.Format(CultureInfo.InvariantCulture, "{0} minutes remaining", ticksRemaining / (60 * 1000L));
+					s = string.Format(CultureInfo.InvariantCulture, "{0} minutes remaining", millisecondsRemaining / (60 * 1000L));
 				}
-				else if (ticksRemaining < 24 * 60 * 60 * 1000L)
+				else if (millisecondsRemaining < 24 * 60 * 60 * 1000L)
 				{
-					s = string.Format(CultureInfo.InvariantCulture, "{0} hours, {1} minutes remaining", ticksRemaining/(60 * 60 * 1000L), (ticksRemaining % (60 * 60 * 1000L))/(60 * 1000L));
+					s = string.Format(CultureInfo.InvariantCulture, "{0} hours, {1} minutes remaining", millisecondsRemaining/(60 * 60 * 1000L), (millisecondsRemaining % (60 * 60 * 1000L))/(60 * 1000L));
 				}
 				else
-					s = string.Format(CultureInfo.InvariantCulture, StringDecryptor.Decrypt("!j'z(?7;3434=t"), TimeSpan.FromMilliseconds(ticksRemaining));			
+					s = string.Format(CultureInfo.InvariantCulture, StringDecryptor.Decrypt("!j'z(?7;3434=t"), TimeSpan.FromMilliseconds(millisecondsRemaining));			
 				this.SetProgress(string.Format(CultureInfo.InvariantCulture, "Downloaded {0}% of {1} kB ({2})", PercentProgress, Response.ContentLength / 1024, s), PercentProgress);
 
 				// Wait
