@@ -254,12 +254,12 @@ internal partial class UpdateForm : System.Windows.Forms.Form
 				workerThread.Start();
 			}
 
-			System.Threading.ManualResetEvent ManualResetEvent1 = new ManualResetEvent(false);
+			System.Threading.ManualResetEvent waitEvent = new ManualResetEvent(false);
 
 			// While the thread is still alive and the display unsuspended, let the message pump run
 			while (this.workerThread != null && this.workerThread.IsAlive)
 			{
-				ManualResetEvent[] waits = new ManualResetEvent[] {ManualResetEvent1};
+				ManualResetEvent[] waits = new ManualResetEvent[] {waitEvent};
 				WaitHandle.WaitAll(waits, 100, true);
 				Thread.Sleep(100);
 				Application.DoEvents();
@@ -271,7 +271,7 @@ internal partial class UpdateForm : System.Windows.Forms.Form
 			if (updateCheckResult != null)
 				return (bool)updateCheckResult;
 
-			XmlNode node = manifestDocument != null && manifestDocument.DocumentElement != null ? (XmlNode)manifestDocument.DocumentElement.SelectSingleNode("//auu/" + updateAssembly.GetName().Name + StringDecryptor.Decrypt("}z\u0007")) : null;
+			XmlNode node = manifestDocument != null && manifestDocument.DocumentElement != null ? manifestDocument.DocumentElement.SelectSingleNode("//auu/" + updateAssembly.GetName().Name + StringDecryptor.Decrypt("}z\u0007")) : null;
 			if (node != null)
 			{
 				XmlNode verNode = node.SelectSingleNode("//auu/" + updateAssembly.GetName().Name + StringDecryptor.Decrypt("}z\u0007"));
