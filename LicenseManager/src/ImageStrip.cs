@@ -47,7 +47,7 @@ internal class ImageStrip
 
 	public static Image Frame0()
 	{
-		return Frames[(0)];
+		return Frames[0];
 	}
 
 	public static Image Frame1()
