@@ -19,16 +19,16 @@ public class LicenseKeyTask : Task
       string assemblyName = base.WizardData.SharedData[StringDecryptor.Decrypt("\u001B))?786#\u0014;7?")] as string;
       string projectFile = base.WizardData.SharedData[StringDecryptor.Decrypt("\n(50?9.\u001C36?")] as string;
       string directoryName = Path.GetDirectoryName(projectFile);
-      string text2 = System.IO.Path.Combine(ExtendedLicense.KeyFolder, 
+      string keyFile = System.IO.Path.Combine(ExtendedLicense.KeyFolder, 
          String.Concat(assemblyName, StringDecryptor.Decrypt("t6)1")));
-      base.BackupFile(text2, false);
-      if(System.IO.File.Exists(text2))
+      base.BackupFile(keyFile, false);
+      if(System.IO.File.Exists(keyFile))
       {
 
          if(!(bool)base.WizardData.SharedData[StringDecryptor.Decrypt("\u0015,?(-(3.?\u0011?#)")])
          {
 
-            licenseSigningKey.Load(text2);
+            licenseSigningKey.Load(keyFile);
 
          }
 
@@ -37,11 +37,11 @@ public class LicenseKeyTask : Task
             base.BackupFile(System.IO.Path.Combine(ExtendedLicense.KeyFolder, 
                   String.Concat(assemblyName, StringDecryptor.Decrypt("t8;1"))), true);
 
-            System.IO.File.Move(text2, 
+            System.IO.File.Move(keyFile, 
                System.IO.Path.Combine(ExtendedLicense.KeyFolder, String.Concat(assemblyName, 
                StringDecryptor.Decrypt("t8;1"))));
 
-            licenseSigningKey.Save(text2);
+            licenseSigningKey.Save(keyFile);
 
          }
 
@@ -51,7 +51,7 @@ public class LicenseKeyTask : Task
 
       {
 
-         licenseSigningKey.Save(text2);
+         licenseSigningKey.Save(keyFile);
 
       }
 
@@ -63,86 +63,86 @@ public class LicenseKeyTask : Task
 
       base.BackupFile(projectFile, false);
 
-      XmlNode xmlNode = base.WizardData.SharedData[StringDecryptor.Decrypt("\n(50?9.\u00145>?")] as XmlNode;
+      XmlNode projectNode = base.WizardData.SharedData[StringDecryptor.Decrypt("\n(50?9.\u00145>?")] as XmlNode;
 
-      XmlNode settingsNode = xmlNode.SelectSingleNode(
+      XmlNode settingsNode = projectNode.SelectSingleNode(
          StringDecryptor.Decrypt("\u0018/36>u\t?..34=)"));
 
-      XmlDocument ownerDocument = xmlNode.OwnerDocument;
+      XmlDocument ownerDocument = projectNode.OwnerDocument;
 
       if(settingsNode == null)
 
          return false;
 
-      XmlNode filesNode = xmlNode.SelectSingleNode(StringDecryptor.Decrypt("\u001C36?)u\u0013496/>?"));
+      XmlNode filesNode = projectNode.SelectSingleNode(StringDecryptor.Decrypt("\u001C36?)u\u0013496/>?"));
 
-      XmlNode xmlNode2 = null;
+      XmlNode exportedKeyNode = null;
 
       foreach(XmlElement fileNode in filesNode.SelectNodes(StringDecryptor.Decrypt("\u001C36?")))
 
          if(fileNode.GetAttribute(StringDecryptor.Decrypt("\u0008?6\n;.2")) == String.Format(StringDecryptor.Decrypt("!j't*6)1"), assemblyName))
 
-            xmlNode2 = fileNode;
+            exportedKeyNode = fileNode;
 
-      if(xmlNode2 == null)
+      if(exportedKeyNode == null)
 
       {
 
-         xmlNode2 = ownerDocument.CreateElement(StringDecryptor.Decrypt("\u001C36?"));
+         exportedKeyNode = ownerDocument.CreateElement(StringDecryptor.Decrypt("\u001C36?"));
 
          XmlAttribute xmlAttribute = ownerDocument.CreateAttribute(
             StringDecryptor.Decrypt("\u0018/36>\u001B9.354"));
 
          xmlAttribute.Value = StringDecryptor.Decrypt("\u001F78?>>?>\u0008?)5/(9?");
 
-         xmlNode2.Attributes.Append(xmlAttribute);
+         exportedKeyNode.Attributes.Append(xmlAttribute);
 
          xmlAttribute = ownerDocument.CreateAttribute(StringDecryptor.Decrypt("\u0008?6\n;.2"));
 
          xmlAttribute.Value = String.Format(StringDecryptor.Decrypt("!j't*6)1"), assemblyName);
 
-         xmlNode2.Attributes.Append(xmlAttribute);
+         exportedKeyNode.Attributes.Append(xmlAttribute);
 
-         filesNode.AppendChild(xmlNode2);
+         filesNode.AppendChild(exportedKeyNode);
 
       }
 
-      XmlNode xmlNode3 = xmlNode.SelectSingleNode(StringDecryptor.Decrypt("\u0018/36>u\u0008?<?(?49?)"));
+      XmlNode referencesNode = projectNode.SelectSingleNode(StringDecryptor.Decrypt("\u0018/36>u\u0008?<?(?49?)"));
 
-      XmlNode xmlNode4 = null;
+      XmlNode licensingReferenceNode = null;
 
-      foreach(XmlElement referenceNode in xmlNode3.SelectNodes(StringDecryptor.Decrypt("\u0008?<?(?49?")))
+      foreach(XmlElement referenceNode in referencesNode.SelectNodes(StringDecryptor.Decrypt("\u0008?<?(?49?")))
 
          if(referenceNode.GetAttribute(StringDecryptor.Decrypt("\u001234.\n;.2")) == new Uri(typeof(ExtendedLicense).Assembly.CodeBase).LocalPath)
 
-            xmlNode4 = referenceNode;
+            licensingReferenceNode = referenceNode;
 
-      if(xmlNode4 == null)
+      if(licensingReferenceNode == null)
 
       {
 
-         xmlNode4 = ownerDocument.CreateElement(StringDecryptor.Decrypt("\u0008?<?(?49?"));
+         licensingReferenceNode = ownerDocument.CreateElement(StringDecryptor.Decrypt("\u0008?<?(?49?"));
 
          XmlAttribute xmlAttribute2 = ownerDocument.CreateAttribute(StringDecryptor.Decrypt("\u001B))?786#\u0014;7?"));
 
          xmlAttribute2.Value = StringDecryptor.Decrypt("");
 
-         xmlNode4.Attributes.Append(xmlAttribute2);
+         licensingReferenceNode.Attributes.Append(xmlAttribute2);
 
          xmlAttribute2 = ownerDocument.CreateAttribute(StringDecryptor.Decrypt("\u0014;7?"));
 
          xmlAttribute2.Value = StringDecryptor.Decrypt("");
 
-         xmlNode4.Attributes.Append(xmlAttribute2);
+         licensingReferenceNode.Attributes.Append(xmlAttribute2);
 
          xmlAttribute2 = ownerDocument.CreateAttribute(StringDecryptor.Decrypt("\u001234.\n;.2"));
 
          xmlAttribute2.Value = 
             new Uri(typeof(ExtendedLicense).Assembly.CodeBase).LocalPath;
 
-         xmlNode4.Attributes.Append(xmlAttribute2);
+         licensingReferenceNode.Attributes.Append(xmlAttribute2);
 
-         xmlNode3.AppendChild(xmlNode4);
+         referencesNode.AppendChild(licensingReferenceNode);
 
       }
 
@@ -174,10 +174,10 @@ public class LicenseKeyTask : Task
       string directoryName = 
          Path.GetDirectoryName(projectFile);
 
-      string text = System.IO.Path.Combine(ExtendedLicense.KeyFolder, 
+      string keyFile = System.IO.Path.Combine(ExtendedLicense.KeyFolder, 
          assemblyName + StringDecryptor.Decrypt("t6)1"));
 
-      base.RestoreFile(text);
+      base.RestoreFile(keyFile);
 
       base.RestoreFile(System.IO.Path.Combine(
          ExtendedLicense.KeyFolder, assemblyName + StringDecryptor.Decrypt("t8;1")));
