@@ -46,8 +46,8 @@ public class BrowserForm : System.Windows.Forms.Form {
 
 	internal void InitializeComponent() {
 		Components = new System.ComponentModel.Container();
-		System.Resources.ResourceManager editorResources;
-		editorResources = new System.Resources.ResourceManager(typeof(BrowserForm));
+		System.Resources.ResourceManager resources;
+		resources = new System.Resources.ResourceManager(typeof(BrowserForm));
 		Infragistics.Win.UltraWinToolbars.UltraToolbar toolBarManagerTop;
 		toolBarManagerTop = new Infragistics.Win.UltraWinToolbars.UltraToolbar(StringDecryptor.Decrypt("\u0018(5-)?("));
 		Infragistics.Win.UltraWinToolbars.ButtonTool BackButton;
@@ -97,7 +97,7 @@ public class BrowserForm : System.Windows.Forms.Form {
 		this.Browser.Enabled = true;
 		this.Browser.Location = new System.Drawing.Point(0, 27);
 		this.Browser.Name = StringDecryptor.Decrypt("\u00058(5-)?(");
-		this.Browser.OcxState = ((System.Windows.Forms.AxHost.State)(editorResources.GetObject("")));
+		this.Browser.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("")));
 		this.Browser.Size = new System.Drawing.Size(592, 386);
 		this.Browser.TabIndex = 6;
 		this.Browser.AddSecureLockIconHandler(new WebBrowserHost.SecureLockIconHandler(this.HandleBusyChanged));
@@ -122,19 +122,19 @@ public class BrowserForm : System.Windows.Forms.Form {
             AddressBox});
 		this.ToolbarsManager.Toolbars.AddRange(new Infragistics.Win.UltraWinToolbars.UltraToolbar[] {
             toolBarManagerTop});
-		appearance40.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?kt\u00137;=?"));
+		appearance40.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?kt\u00137;=?"));
 		ToolBarManagerTop_BackButton.SharedProps.AppearancesSmall.Appearance = appearance40;
 		ToolBarManagerTop_BackButton.SharedProps.Caption = StringDecryptor.Decrypt("|\u0018;91");
-		appearance41.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?ht\u00137;=?"));
+		appearance41.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?ht\u00137;=?"));
 		ToolBarManagerTop_ForwardButton.SharedProps.AppearancesSmall.Appearance = appearance41;
 		ToolBarManagerTop_ForwardButton.SharedProps.Caption = StringDecryptor.Decrypt("\u001C5(-;(>");
-		appearance42.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?it\u00137;=?"));
+		appearance42.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?it\u00137;=?"));
 		ToolBarManagerTop_StopButton.SharedProps.AppearancesSmall.Appearance = appearance42;
 		ToolBarManagerTop_StopButton.SharedProps.Caption = StringDecryptor.Decrypt("\t.5*");
-		appearance43.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?nt\u00137;=?"));
+		appearance43.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?nt\u00137;=?"));
 		ToolBarManagerTop_RefreshButton.SharedProps.AppearancesSmall.Appearance = appearance43;
 		ToolBarManagerTop_RefreshButton.SharedProps.Caption = StringDecryptor.Decrypt("\u0008?<(?)2");
-		appearance44.Image = editorResources.GetObject(StringDecryptor.Decrypt(";**?;(;49?ot\u00137;=?"));
+		appearance44.Image = resources.GetObject(StringDecryptor.Decrypt(";**?;(;49?ot\u00137;=?"));
 		ToolBarManagerTop_PrintButton.SharedProps.AppearancesSmall.Appearance = appearance44;
 		ToolBarManagerTop_PrintButton.SharedProps.Caption = StringDecryptor.Decrypt("\n(34.");
 		ToolBarManagerTop_AddressBox.SharedProps.Caption = StringDecryptor.Decrypt("\u001B>>(?))");
@@ -277,10 +277,10 @@ public class BrowserForm : System.Windows.Forms.Form {
 
         public void Print()
         {
-            object Nothing = null;
-            object Nothing_2 = null;
+            object input = null;
+            object output = null;
             this.Browser.ExecuteCommand(SHDocVw.OLECMDID.OLECMDID_PRINT, 
-                SHDocVw.OLECMDEXECOPT.OLECMDEXECOPT_PROMPTUSER, ref Nothing, ref Nothing_2
+                SHDocVw.OLECMDEXECOPT.OLECMDEXECOPT_PROMPTUSER, ref input, ref output
            );
         }
 
