@@ -83,12 +83,12 @@ internal class WebBrowserHost : AxHost
 
 	public void NavigateToUrl(string URL)
 	{
-		object o1 = URL;
-		object o2 = null;
-		object o3 = null;
-		object o4 = null;
-		object o5 = null;
-		this.NavigateToTarget(ref o1, ref o2, ref o3, ref o4, ref o5);
+		object address = URL;
+		object flags = null;
+		object targetFrameName = null;
+		object postData = null;
+		object headers = null;
+		this.NavigateToTarget(ref address, ref flags, ref targetFrameName, ref postData, ref headers);
 	}
 
 	public string LocationUrl()
