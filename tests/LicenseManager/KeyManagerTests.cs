@@ -19,7 +19,7 @@ namespace Tests.LicenseManager
 		}
 
 		[Fact]
-		public void ShowSettingsDialogOpensTheKeyManagerListingTheKeyFiles()
+		public void ShowKeyManagerListsTheKeyFiles()
 		{
 			using (Sandbox box = new Sandbox())
 			using (MainForm2 main = Sandbox.OpenMainWindow())
